@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class DialogBoxTournamentRewards : DialogBox {
+	private int playerRank;
+	private int coinsRewarded;
+	
+	void Start () {
+		
+	}
+	
+	void Update() {
+	
+	}
+
+	public virtual void setInfo(int playerPosition, int coinsToBeRewarded) {
+		playerRank = playerPosition;
+		coinsRewarded = coinsToBeRewarded;
+
+		updateInfo("You finished "+playerRank+".", "+"+coinsRewarded);
+	}
+	
+	public virtual void updateInfo (string titleStr, string bodyStr) {
+		MeldaVo.Log(" >>> "+titleStr+" --- "+bodyStr);
+		titleLabel.text = titleStr;
+		bodyLabel.text = bodyStr;
+	}
+	
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class DialogDimmer : MonoBehaviour {
+	
+	void Start () {
+	
+	}
+	
+	void Update () {
+		
+	}
+	
+	void OnClick () {
+	}
+	
+}

@@ -1,0 +1,9 @@
+using System;
+
+[Serializable]
+public class APIRequestScoreSubmit
+{
+	public string id;
+	public string name;
+	public int score;
+}

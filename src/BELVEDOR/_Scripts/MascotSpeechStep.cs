@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MascotSpeechStep {
+	public MascotPattern pattern;
+	public string textString;
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class ButtonGoToSceneChallengeSelectMage : ButtonGoToScene {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	
+	public virtual void OnClick () {
+		PlayerDataManager.Instance.isChallengeModeMageSelectTrigger = true;
+		base.OnClick();
+	}
+}

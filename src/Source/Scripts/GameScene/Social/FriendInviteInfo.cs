@@ -1,0 +1,7 @@
+using System;
+
+public class FriendInviteInfo
+{
+	public string friendId;
+	public DateTime lastInvite;
+}

@@ -1,0 +1,4 @@
+public class ScoreoidPlayerScore {
+	public ScoreoidPlayer Player;
+	public ScoreoidScore Score;
+}

@@ -1,0 +1,3 @@
+public class ScoreoidSetResponse {
+	public string success;
+}

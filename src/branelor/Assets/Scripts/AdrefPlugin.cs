@@ -1,0 +1,21 @@
+using UnityEngine;
+using System;
+
+
+public class AdRefPlugin
+{
+	public static string getInstallReferrer()
+	{
+		string retrunMessage = string.Empty;
+		AndroidJavaClass unityPlayerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+	    AndroidJavaObject currentActivityObject = unityPlayerClass.GetStatic<AndroidJavaObject>("currentActivity");
+		
+		AndroidJavaClass sourceClass  = new AndroidJavaClass("com.brirenex.shivaproject.AdRefTracking");         
+	    AndroidJavaObject _StringPrefsName = new AndroidJavaObject("java.lang.String", "AdRefTracking");
+		AndroidJavaObject _StringPrefsValue = new AndroidJavaObject("java.lang.String", "INSTALL_REFERRER");
+
+	    retrunMessage = sourceClass.CallStatic<string> ("getPrefsValue", currentActivityObject, _StringPrefsName, _StringPrefsValue);
+	    Console.WriteLine("Got the InstallReferrer: " + retrunMessage);
+		return retrunMessage;
+	}
+}
