@@ -764,7 +764,7 @@ public class MeldaVo : MonoBehaviour
     public void getUserCountry(Action<string> onComplete = null)
     {
     	onGetUserCountryCompleteCallback.Add(onComplete);
-		StartCoroutine(NetworkManager.postRequestRaw("http://www.telize.com/geoip", string.Empty, string.Empty, onGetUserCountryComplete));
+		StartCoroutine(NetworkManager.postRequestRaw("http://www.telize.com/geoip", string.Empty, string.Empty, onGetUserCountryComplete, null));
     }
     
     private void onGetUserCountryComplete(string statusCode, string isError, string json)

@@ -142,7 +142,7 @@ public class ChallengeManager : MonoBehaviour {
     {   
         for(int i=oppList.Count-1; i>-1; i--)
         {
-            if(string.Compare(oppList[i].cyrivoId, PlayerDataManager.Instance.playerData.cyrivoId)==0)
+            if(string.Compare(oppList[i].cyrivoId, PlayerDataManager.Instance.playerData.bsbId)==0)
                 oppList.RemoveAt(i);
             else if(string.Compare(oppList[i].fbId, PlayerDataManager.Instance.playerData.googleId)==0)
                 oppList.RemoveAt(i);
@@ -270,7 +270,7 @@ public class ChallengeManager : MonoBehaviour {
         
         DateTime now = DateTime.UtcNow;
         ChallengeData gcd = new ChallengeData(ChallengeType.Sent, sourceType, challengeId, now);
-        gcd.setMyInfo(pdm.playerData.cyrivoId, pdm.playerData.accountNickname, score, myPicUrl);
+        gcd.setMyInfo(pdm.playerData.bsbId, pdm.playerData.accountNickname, score, myPicUrl);
         gcd.setOpponentInfo(opponentData.cyrivoId, opponentData.userName, 0, oppPicUrl);
         
         pdm.playerData.challengeData.Add(gcd);

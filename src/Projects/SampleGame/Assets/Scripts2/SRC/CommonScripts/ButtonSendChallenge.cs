@@ -38,13 +38,13 @@ public class ButtonSendChallenge : MonoBehaviour {
 			if (PlayerDataManager.Instance.tempChallengeSendsExpendedBSBIds == null) {
 				PlayerDataManager.Instance.tempChallengeSendsExpendedBSBIds = new System.Collections.Generic.List<string>();
 			}
-			PlayerDataManager.Instance.tempChallengeSendsExpendedBSBIds.Add(opponent.bsbId);
+			PlayerDataManager.Instance.tempChallengeSendsExpendedBSBIds.Add(opponent.cyrivoId);
 			
 			background.alpha = 0.25f;
 
 			isClicked = true;
 			
-			PlayerDataManager.Instance.playerData.challengeRoundSentAmount.Add(opponent.bsbId);
+			PlayerDataManager.Instance.playerData.challengeRoundSentAmount.Add(opponent.cyrivoId);
 			PlayerDataManager.Instance.playerData.challengeStatSentLifetime++;
 			
 			PlayerDataManager.Instance.savePlayerData();

@@ -1,0 +1,8 @@
+namespace Host {
+	// challenges: not built yet.
+	static class ChallengesScene {
+		// Registers the scene and its prefabs.
+		public static void Register() {
+		}
+	}
+}

@@ -1,0 +1,8 @@
+namespace Host {
+	// gameloader: not built yet.
+	static class GameLoaderScene {
+		// Registers the scene and its prefabs.
+		public static void Register() {
+		}
+	}
+}

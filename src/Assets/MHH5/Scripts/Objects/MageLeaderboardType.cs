@@ -1,0 +1,9 @@
+/// <summary>
+/// Leaderboard league of a mage
+/// </summary>
+public enum MageLeaderboardType
+{
+	TUTORIAL,
+	AMATEUR,
+	PRO
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Picture of the mascot in a speech step
+/// </summary>
+public enum MascotPattern
+{
+	Default,
+	Happy,
+	Sad,
+	Point
+}

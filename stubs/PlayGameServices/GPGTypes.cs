@@ -1,0 +1,30 @@
+// Stand-in for the Prime31 Google Play Game Services plugin's data types (GPGScore, GPGPlayerInfo, GPGLeaderboardTimeScope).
+using System;
+
+public enum GPGLeaderboardTimeScope {
+	Unknown = -1,
+	Today = 1,
+	ThisWeek = 2,
+	AllTime = 3,
+	ALL_TIME = AllTime
+}
+
+public class GPGPlayerInfo {
+	public string playerId;
+	public string name;
+	public string avatarUrl;
+	public string avatarUrlHiRes;
+}
+
+public class GPGScore {
+	public string leaderboardId;
+	public string playerId;
+	public string displayName;
+	public string avatarUrl;
+	public string avatarUrlHiRes;
+	public string formattedRank;
+	public string formattedScore;
+	public double writeTimestamp;
+	public double value;
+	public double rank;
+}

@@ -1,0 +1,34 @@
+// Stands in for UnityEngine's audio: AudioClip (a blank placeholder) and AudioSource (records what it plays; no sound).
+namespace UnityEngine
+{
+	public class AudioClip : Object
+	{
+		public AudioClip() { }
+
+		public float length { get { return 0f; } }
+	}
+
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public float volume = 1f;
+		public float pitch = 1f;
+		public bool loop;
+		public bool mute;
+		public bool playOnAwake = true;
+		public float time;
+
+		bool playing;
+
+		public bool isPlaying { get { return playing; } }
+
+		void Awake() { if (playOnAwake && clip != null) Play(); }
+
+		public void Play() { playing = true; time = 0f; }
+		public void Stop() { playing = false; time = 0f; }
+		public void Pause() { playing = false; }
+
+		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
+		public void PlayOneShot(AudioClip clip, float volumeScale) { }
+	}
+}
