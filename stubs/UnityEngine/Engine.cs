@@ -60,6 +60,7 @@ namespace UnityEngine
 		// deferred destroys, a pending scene load, then the one-frame input is cleared.
 		public static void Step()
 		{
+			WWW.Settle();
 			Time.Tick();
 			Action[] actions;
 			lock (nextFrame)

@@ -13,6 +13,7 @@ namespace UnityEngine
 	public class WWW : IDisposable
 	{
 		static readonly HttpClient client = new HttpClient();
+		static readonly List<Task> inFlight = new List<Task>();
 
 		readonly CancellationTokenSource cancel = new CancellationTokenSource();
 		volatile bool done;
@@ -34,7 +35,16 @@ namespace UnityEngine
 			HttpRequestMessage request = new HttpRequestMessage(form == null ? HttpMethod.Get : HttpMethod.Post, target);
 			if (form != null)
 				request.Content = new FormUrlEncodedContent(form.fields);
-			Task.Run(() => Send(request));
+			lock (inFlight) inFlight.Add(Task.Run(() => Send(request)));
+		}
+
+		// Called by each frame first: the loopback server answers within a frame, as a fast network would, so that a
+		// request made in one frame is done by the next whatever the speed of the simulated clock.
+		internal static void Settle()
+		{
+			Task[] pending;
+			lock (inFlight) { pending = inFlight.ToArray(); inFlight.Clear(); }
+			Task.WaitAll(pending, 5000);
 		}
 
 		async Task Send(HttpRequestMessage request)
