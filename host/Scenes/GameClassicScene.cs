@@ -4,7 +4,7 @@ namespace Host {
 	// gameclassic: the round. "Scene Root" holds ClassicGame; under it the board camera (with the EventManager that
 	// raycasts the tiles), the grid of 16 slots (each slot holds its grid node "Tile0".."Tile15": Tile, Animation and a
 	// BoxCollider on the Default layer), the two selectors and the essence effects; then the UI (camera, score, timer
-	// panel with the mage, orbs, pause button and menu, debug console, the in-game dialog anchor).
+	// panel with the mage, orbs, pause button and menu, debug console, the in-game dialog anchor, the tutorial).
 	// World units: the board camera's orthographic size is 1 (480 UI pixels a unit); tiles are 0.33 apart.
 	static class GameClassicScene {
 		const float Spacing = 0.33f;
@@ -13,6 +13,7 @@ namespace Host {
 		public static void Register() {
 			Engine.RegisterScene("gameclassic", Build);
 			GamePrefabs.Register();
+			TutorialPrefabs.Register();
 		}
 
 		static void Build() {
@@ -124,6 +125,19 @@ namespace Host {
 
 			Ui.Modal(ui, "InGameNotificationModal");
 
+			// The first-game tutorial (ClassicGame turns it on): a screen-wide collider that takes the taps between
+			// steps ("click Tutorial"), the instructions; its mask goes beside it under UI.
+			GameObject tutorialObj = Ui.Child(ui, "Tutorial");
+			tutorialObj.layer = LayerMask.NameToLayer("UI");
+			BoxCollider overlay = tutorialObj.AddComponent<BoxCollider>();
+			overlay.size = new Vector3(640, 960, 1);
+			TutorialManager tutorial = tutorialObj.AddComponent<TutorialManager>();
+			tutorial.uiMainAnchor = main;
+			tutorial.tutorialMainInstructionsNode = Ui.Child(tutorialObj, "Instructions");
+			tutorial.tutorialInstructionsLabel = Ui.Label(tutorial.tutorialMainInstructionsNode, "Text");
+			tutorial.tutorialActionLabel = Ui.Label(tutorial.tutorialMainInstructionsNode, "Action");
+			tutorialObj.SetActive(false);
+
 			// The game, last: its Start runs after the tiles' and the effects' own Starts.
 			ClassicGame game = root.AddComponent<ClassicGame>();
 			game.grid = grid;
@@ -151,6 +165,8 @@ namespace Host {
 			game.pauseButton = pauseUiButton;
 			game.debugConsoleRoot = debugConsole;
 			game.debugConsoleTable = debugTable;
+			game.tutorialManager = tutorial;
+			tutorial.gameManager = game;
 			foreach (ButtonPauseMenuToggle toggle in new[] { pauseToggle, resume, restart }) {
 				toggle.pauseMenu = pauseMenu;
 				toggle.gameManager = game;
