@@ -6,12 +6,13 @@ using UnityEngine;
 using Xunit;
 
 namespace MagicTemple.Tests {
-	public class SplashTests : GameTest, IDisposable {
+	// Base of the menu scenes' tests: the app started from presplash (its AudioBank) to splash, where the plugins start,
+	// with no message waiting for the player (a waiting challenge would open its own dialog on splash) unless a test adds one.
+	public abstract class MenuTest : GameTest, IDisposable {
 		readonly string players = Path.GetTempFileName();
 		readonly string playersBefore = Environment.GetEnvironmentVariable("MAGICTEMPLE_PLAYERS");
 
-		// No message waits for the player (a waiting challenge would open its own dialog on splash), unless a test adds one.
-		public SplashTests() {
+		protected MenuTest() {
 			Players(false);
 			Environment.SetEnvironmentVariable("MAGICTEMPLE_PLAYERS", players);
 		}
@@ -22,12 +23,30 @@ namespace MagicTemple.Tests {
 			Dispose();
 		}
 
-		void Players(bool withMessages) {
+		protected void Players(bool withMessages) {
 			JObject data = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "players.json")));
 			if (!withMessages) data["messages"] = new JArray();
 			File.WriteAllText(players, data.ToString());
 		}
 
+		// From the start: presplash and splash, until Start shows.
+		protected static void Splash() {
+			Game.Boot();
+			Run("wait 4.4");
+		}
+
+		// Real HTTP to the stand-in server (the country look-up): frames go on until it has answered (5 s at most).
+		protected static void Until(Func<bool> done) {
+			for (DateTime end = DateTime.Now.AddSeconds(5); !done() && DateTime.Now < end; System.Threading.Thread.Sleep(5)) Engine.Step();
+		}
+
+		protected static PlayerData Saved() => DataManager.Load<PlayerData>("playerData");
+
+		// Until the scene is built, the engine logs that it is not.
+		protected bool Asked(string scene) => Output.Contains("scene: " + scene) || Output.Contains("scene not built: " + scene);
+	}
+
+	public class SplashTests : MenuTest {
 		[Fact]
 		public void OpeningStartsThePluginsAndShowsStartOnceLeanplumHasStarted() {
 			Game.Boot();
@@ -82,6 +101,7 @@ namespace MagicTemple.Tests {
 		public void BackgroundSavesPausesMusicAndSchedulesRemindersReturnResumesAndFetchesMessages() {
 			Splash();
 			AudioSource music = AudioManager.Instance.GetComponent<AudioSource>();
+			// the menu music plays, as the settings' music switch or the results screen start it
 			AudioManager.Instance.playBGM(AudioManager.Instance.getAudioBank().bgmMenu, 0.8f, true);
 			Assert.True(music.isPlaying);
 			Run("pause");
@@ -96,21 +116,5 @@ namespace MagicTemple.Tests {
 			Assert.True(music.isPlaying);
 			Assert.Contains(Saved().challengeData, c => c.challengeId == "667_0" && c.opponentName == "Maria Santos");
 		}
-
-		// From the start: presplash (its AudioBank) and splash, until Start shows.
-		static void Splash() {
-			Game.Boot();
-			Run("wait 4.4");
-		}
-
-		// The country look-up is real HTTP to the stand-in server: frames go on until it has answered (5 s at most).
-		static void Until(Func<bool> done) {
-			for (DateTime end = DateTime.Now.AddSeconds(5); !done() && DateTime.Now < end; System.Threading.Thread.Sleep(5)) Engine.Step();
-		}
-
-		static PlayerData Saved() => DataManager.Load<PlayerData>("playerData");
-
-		// Until the scene is built, the engine logs that it is not.
-		bool Asked(string scene) => Output.Contains("scene: " + scene) || Output.Contains("scene not built: " + scene);
 	}
 }

@@ -52,7 +52,7 @@ public class ButtonSettingsGPGS : MonoBehaviour {
 		
 		PlayerDataManager.Instance.playerData.googleId = null;
 		PlayerDataManager.Instance.savePlayerData();
-		PlayerDataManager.Instance.tempCurrentActiveFriends.Clear();
+		PlayerDataManager.Instance.tempCurrentActiveFriends?.Clear();
 		DialogManager.Instance.showMessage("Google+", "You have been successfully logged out.");
 		updateLabel();
 	}
