@@ -49,7 +49,7 @@ public class ButtonChallengeAcceptCancel : ButtonGoToScene {
 				}
 				break;
 			case ButtonIntent.CANCEL:
-				ChallengeManager.removeChallenge(challengeNode.getChallengeData());
+				ChallengeManager.removeChallenge(challengeNode.getChallengeData()); p.savePlayerData();
 				Destroy(challengeNode.gameObject);
 
 				if (challengePanel != null) {

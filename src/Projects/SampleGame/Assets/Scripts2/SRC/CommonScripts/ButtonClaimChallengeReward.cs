@@ -37,7 +37,7 @@ public class ButtonClaimChallengeReward : MonoBehaviour {
 		PlayerDataManager.Instance.playerData.coins += coins;
 		MeldaVo.Instance.updateCoinWalletOnMenuBar();
 
-		challengeEntryNode.getChallengeData().setState(ChallengeState.EXPIRED);
+		challengeEntryNode.getChallengeData().setState(ChallengeState.EXPIRED); PlayerDataManager.Instance.savePlayerData();
 		gameObject.SetActive(false);
 	}
 }
