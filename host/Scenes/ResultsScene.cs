@@ -47,6 +47,7 @@ namespace Host {
 			rm.fabCoinText = Ui.Label(details, "FriendsBonusCoins");
 			rm.fabScoreText = Ui.Label(details, "FriendsBonusScore");
 			ButtonMoreInfo moreInfo = Ui.Add<ButtonMoreInfo>(panel, "MoreInfo");
+			Ui.Label(moreInfo.gameObject, "Label", "More info");
 			moreInfo.resultsPanelAnimation = rm.resultsPanelAnimation;
 
 			// friends active bonus bar: five avatars, each with its particles
@@ -71,11 +72,12 @@ namespace Host {
 			rm.ftueClickInterceptor = Ui.Child(root, "FtueClickInterceptor");
 			rm.ftueClickInterceptor.SetActive(false);
 
-			Ui.SceneButton<ButtonGoToScene>(root, "Done", "upgrades");
+			Ui.Label(Ui.SceneButton<ButtonGoToScene>(root, "Done", "upgrades").gameObject, "Label", "Done");
 
 			// challenge a player with this round's score
 			GameObject selector = BuildOpponentSelector(root, rm);
 			ButtonShowOpponentSelector challenge = Ui.Add<ButtonShowOpponentSelector>(panel, "Challenge");
+			Ui.Label(challenge.gameObject, "Label", "Challenge a player");
 			challenge.opponentSelector = selector;
 			challenge.challengeSelectorPanel = rm.challengeSelectorPanel;
 			rm.challengeButtonObj = challenge.gameObject;
@@ -132,6 +134,7 @@ namespace Host {
 			panel.loginMessage = Ui.Child(selector, "Login");
 			Ui.Label(panel.loginMessage, "Text", "Sign in with Google to challenge your friends!");
 			ButtonLoginGPGSChallengeSelector signIn = Ui.Add<ButtonLoginGPGSChallengeSelector>(panel.loginMessage, "SignIn");
+			Ui.Sprite(signIn.gameObject, "Background", "button_google");
 			signIn.challengeSelector = panel;
 			panel.loginMessage.SetActive(false);
 			panel.generalInfoLabel.gameObject.SetActive(false);
@@ -140,6 +143,7 @@ namespace Host {
 			close.opponentSelector = selector;
 			close.challengeSelectorPanel = panel;
 			close.isClose = true;
+			Ui.Sprite(close.gameObject, "Icon", "button_close");
 			return selector;
 		}
 
@@ -173,7 +177,7 @@ namespace Host {
 			swap.particleSystem = new[] { Ui.Add<ParticleSystem>(root, "Particles1"), Ui.Add<ParticleSystem>(root, "Particles2") };
 			swap.shareButton = Ui.Add<ButtonShareGPGS>(root, "Share");
 			Ui.Sprite(swap.shareButton.gameObject, "Icon", "icon_gplus");
-			Ui.SceneButton<ButtonGoToScene>(root, "Continue", "results");
+			Ui.Label(Ui.SceneButton<ButtonGoToScene>(root, "Continue", "results").gameObject, "Label", "Continue");
 		}
 
 		// A leaderboard row with picture: rank (or medal), name, score.
