@@ -80,7 +80,7 @@ namespace MagicTemple.Tests {
 		}
 
 		[Fact]
-		public void ANewHighScoreIsSavedBannedAndEntersMyBest() {
+		public void ANewHighScoreIsSavedShownAndEntersMyBest() {
 			PlayerDataManager pdm = Player();
 			pdm.playerData.highscore = 15000;
 			for (int i = 1; i <= 10; i++) pdm.playerData.localHighscores.Add(new MyBestScore { score = i * 1000 });
