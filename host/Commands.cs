@@ -60,6 +60,7 @@ namespace Host {
 				if (label != null) screen.Append(PathOf(go)).Append("  label: ").Append((label.text ?? "").Replace("\n", "\\n")).Append('\n');
 				UISprite sprite = go.GetComponent<UISprite>();
 				if (sprite != null) screen.Append(PathOf(go)).Append("  sprite: ").Append(sprite.spriteName).Append('\n');
+				if (go.GetComponent<tk2dBaseSprite>() != null) screen.Append(PathOf(go)).Append("  tk2d sprite\n");
 			}
 			return screen.ToString();
 		}

@@ -19,6 +19,8 @@ namespace MagicTemple.Tests {
 			Console.SetOut(output);
 			Game.Register();
 			Engine.Reset();
+			// Each test is a fresh start of the app: the Games SDK's static state too.
+			typeof(GamesSDKNamespace.GamesSDK).GetField("isInitialized", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
 		}
 
 		// What the host printed so far: game logs, "scene: NAME" lines, command errors.

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using LeanplumSDK;
 using UnityEngine;
 using Xunit;
@@ -8,11 +7,6 @@ namespace MagicTemple.Tests {
 	// Scenes results and positionswap (issue 11) and sending a challenge from results (issue 17, job 4).
 	public class ResultsTests : GameTest {
 		const string LocalGoogleId = "104518932716540298113";	// the local player of host/players.json
-
-		// Each test is a fresh start of the app: the Games SDK's static state too.
-		public ResultsTests() {
-			typeof(GamesSDKNamespace.GamesSDK).GetField("isInitialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-		}
 
 		// A returning player (past the FTUE) with 1000 coins, started as splash starts: Leanplum vars defined, Games SDK
 		// logged in (it delivers the players file's waiting challenge from Maria Santos).
