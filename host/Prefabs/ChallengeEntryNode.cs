@@ -2,12 +2,10 @@ using UnityEngine;
 
 namespace Host {
 	// The challenge prefabs: a row of the challenges list (Prefabs/Classic/ChallengeEntryNode: both players' name,
-	// score and picture, the timer, the received bar with Accept and Decline, the sent bar with the result and Claim)
-	// and the dialog that announces a challenge or its result (Prefabs/Classic/DialogModal_Challenge).
+	// score and picture, the timer, the received bar with Accept and Decline, the sent bar with the result and Claim).
 	static class ChallengePrefabs {
 		public static void Register() {
 			Engine.RegisterPrefab("Prefabs/Classic/ChallengeEntryNode", EntryNode);
-			Engine.RegisterPrefab("Prefabs/Classic/DialogModal_Challenge", ChallengeDialog);
 		}
 
 		static GameObject EntryNode() {
@@ -50,31 +48,6 @@ namespace Host {
 			button.buttonIntent = intent;
 			if (intent == ButtonChallengeAcceptCancel.ButtonIntent.ACCEPT) button.scene = "upgrades_challenge";
 			Ui.Label(button.gameObject, "Label", name.ToUpper());
-		}
-
-		// DialogBoxChallenge: the dual-button dialog with an icon (and its sub-icon) above the title.
-		static GameObject ChallengeDialog() {
-			GameObject root = new GameObject("DialogModal_Challenge");
-			DialogBoxChallenge box = Ui.Add<DialogBoxChallenge>(root, "DialogBox");
-			box.titleLabel = Ui.Label(box.gameObject, "Title");
-			box.bodyLabel = Ui.Label(box.gameObject, "Body");
-			box.background = Ui.Sprite(box.gameObject, "Background", "dialog_bg");
-			box.icon = Ui.Sprite(box.gameObject, "Icon", "dialog_icon_challenge");
-			box.iconSub = Ui.Sprite(box.gameObject, "IconSub", "dialog_icon_challenge_sub");
-			box.contentContainer = Ui.Child(box.gameObject, "Content").transform;
-			box.buttonContainer = Ui.Child(box.gameObject, "Buttons").transform;
-			string[] texts = { "Later", "View" };
-			box.button = new DialogButton[texts.Length];
-			for (int i = 0; i < texts.Length; i++) {
-				DialogButton button = Ui.Add<DialogButton>(box.buttonContainer.gameObject, "Button" + (i + 1));
-				button.parent = box;
-				button.buttonText = texts[i];
-				button.buttonIndex = i;
-				button.buttonLabel = Ui.Label(button.gameObject, "Label");
-				button.buttonBackground = Ui.Sprite(button.gameObject, "Background", "button_bg");
-				box.button[i] = button;
-			}
-			return root;
 		}
 	}
 }

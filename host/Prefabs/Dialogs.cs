@@ -8,6 +8,7 @@ namespace Host {
 			Dual<DialogBox>("DialogModal_DualButtons2");
 			Dual<DialogBoxMage>("DialogModal_MageDual");
 			Dual<DialogBoxCashShopItem>("DialogModal_CashShopItem");
+			Dual<DialogBoxChallenge>("DialogModal_Challenge");
 			Single<DialogBox>("DialogModal_SingleButton2", "OK");
 			Single<DialogBoxMage>("DialogModal_Mage", "OK");
 			Single<DialogBoxAchievement>("DialogModal_Achievement", "OK");
@@ -41,8 +42,10 @@ namespace Host {
 				button.buttonBackground = Ui.Sprite(button.gameObject, "Background", "button_bg");
 				box.button[i] = button;
 			}
-			System.Reflection.FieldInfo icon = typeof(T).GetField("icon");
-			if (icon != null) icon.SetValue(box, Ui.Sprite(box.gameObject, "Icon"));
+			foreach (string field in new[] { "icon", "iconSub" }) {
+				System.Reflection.FieldInfo info = typeof(T).GetField(field);
+				if (info != null) info.SetValue(box, Ui.Sprite(box.gameObject, char.ToUpper(field[0]) + field.Substring(1)));
+			}
 			DialogBoxMage mage = box as DialogBoxMage;
 			if (mage != null) {
 				mage.mageLoader = Ui.Add<MageLoaderGame>(box.gameObject, "Mage");
