@@ -6,6 +6,12 @@ using UnityEngine;
 namespace Host {
 	// The player's typed commands (README.md). Run returns false on quit.
 	public static class Commands {
+		static bool inBackground;
+
+		static Commands() {
+			Engine.OnReset += () => inBackground = false;
+		}
+
 		public static bool Run(string line) {
 			line = line.Trim();
 			if (line.Length == 0 || line.StartsWith("#")) return true;
@@ -27,7 +33,7 @@ namespace Host {
 				}
 				break;
 			case "wait":
-				Engine.Advance(float.Parse(arg, CultureInfo.InvariantCulture));
+				if (!inBackground) Engine.Advance(float.Parse(arg, CultureInfo.InvariantCulture));  // a phone runs no frames for an app in the background
 				break;
 			case "back":
 				Input.SimulateKey(KeyCode.Escape);
@@ -35,7 +41,8 @@ namespace Host {
 				break;
 			case "pause":
 			case "resume":
-				Engine.SendPause(command == "pause");
+				inBackground = command == "pause";
+				Engine.SendPause(inBackground);
 				Engine.Step();
 				break;
 			case "show":
