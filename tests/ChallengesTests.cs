@@ -76,6 +76,15 @@ namespace MagicTemple.Tests {
 		}
 
 		[Fact]
+		public void TheSamplePlayersFilesChallengeIsAsOldOnAnyDay() {
+			Environment.SetEnvironmentVariable("MAGICTEMPLE_PLAYERS", null);	// host/players.json: Maria's, sent 90 minutes ago
+			StartServices();
+			Engine.LoadScene("challenges");
+			Run("wait 1", "click DialogBox/Buttons/Button2", "wait 1");
+			Assert.Contains("ChallengeEntryNode(Clone)/Timer  label: Expires in [FFC21F]20[-] h [FFC21F]29[-] m", Show());
+		}
+
+		[Fact]
 		public void ChallengeSentLaterArrivesWithThePeriodicCheck() {
 			Players();
 			StartServices();

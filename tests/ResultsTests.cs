@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
 using LeanplumSDK;
 using UnityEngine;
 using Xunit;
@@ -218,6 +221,35 @@ namespace MagicTemple.Tests {
 			Assert.Equal("20100", Label("Player1/Score"));
 			Assert.Equal("15320", Label("Player2/Score"));
 			Assert.Equal("1000", Label("ChallengeResult/ChallengeCoins"));
+		}
+
+		[Fact]
+		public void TheAnswerToAnAcceptedChallengeFinishesItOnTheChallengersPhone() {
+			PlayerDataManager pdm = Player();
+			pdm.currentChallengeInPlay = Assert.Single(pdm.playerData.challengeData);	// Maria's 667_0 (15320), accepted
+			EndRound(pdm, Round(20100));
+			Run("wait 0.2");
+
+			// Maria's phone, on the same Games SDK: her challenge 667_0 to the player is waiting for his answer.
+			string players = Environment.GetEnvironmentVariable("MAGICTEMPLE_PLAYERS"), maria = Path.Combine(Application.persistentDataPath, "maria.json");
+			File.WriteAllText(maria, "{\"local\":{\"sdkId\":\"8100231\",\"name\":\"Maria Santos\"}}");
+			Environment.SetEnvironmentVariable("MAGICTEMPLE_PLAYERS", maria);
+			try {
+				Engine.Reset();
+				File.Delete(Path.Combine(Application.persistentDataPath, "playerprefs.json"));
+				typeof(GamesSDKNamespace.GamesSDK).GetField("isInitialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+				ChallengeData sent = new ChallengeData(ChallengeType.Sent, ChallengeOpponentType.Friend, "667_0", DateTime.UtcNow.AddHours(-1));
+				sent.setMyInfo("8100231", "Maria Santos", 15320, null);
+				sent.setOpponentInfo("8100001", "Ravi Kumar", 0, null);
+				PlayerDataManager.Instance.playerData.challengeData.Add(sent);
+				Engine.LoadScene("challenges");
+				PluginHandler.Instance.DelayedStart(null);
+				Run("wait 0.5", "click DialogBox/Buttons/Button1", "click Tabs/Sent", "wait 0.1");
+				Assert.Equal("LOST", Label("Sent/Result1"));
+				Assert.Equal("20100", Label("Player2/Score"));
+			} finally {
+				Environment.SetEnvironmentVariable("MAGICTEMPLE_PLAYERS", players);
+			}
 		}
 
 		List<string> RowNames() {

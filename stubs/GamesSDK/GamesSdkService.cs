@@ -7,11 +7,15 @@
 //   onCanonicalIds(string json)         getCanonicalIds: {"G+|<googleId>":["<sdkId>"],...} for the known ids asked
 //   onChallengees(string json)          getChallengees: [{"cyrivoId":..,"gameId":8,"score":..,"userName":..,"fbId":<googleId>},...]
 //   onCustomNotification(string json)   getCustomNotification: one ChallengeGCMNotification JSON per waiting message, each once
+// A waiting message of the players file may say how long ago the other player sent it ("sentMinutesAgo": 30 beside its
+// own fields): the message handed over has that time, counted back from now, as the timestamp of its custom_message.
 // (onLoginFailed(string error) is PluginHandler's too, but this service never fails a login.)
 // Every other call (LogStats, setFName, registerGPlusId, login, cancelAllNotifications, ...) is logged with Debug.Log.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Text.RegularExpressions;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
@@ -122,9 +126,22 @@ namespace StandIns
 				if (store.delivered.Contains(msg))
 					continue;
 				store.delivered.Add(msg);
-				Answer("onCustomNotification", msg);
+				Answer("onCustomNotification", SentAt(msg));
 			}
 			SaveStore(store);
+		}
+
+		// The message as the server hands it over: "sentMinutesAgo" turned into its custom_message's timestamp (UTC).
+		static string SentAt(string msg)
+		{
+			JObject json = JObject.Parse(msg);
+			JToken minutes = json["sentMinutesAgo"];
+			if (minutes == null)
+				return msg;
+			json.Remove("sentMinutesAgo");
+			string stamp = DateTime.UtcNow.AddMinutes(-(double)minutes).ToString("MM/dd/yyyy-HH.mm.ss", CultureInfo.InvariantCulture);
+			json["custom_message"] = Regex.Replace((string)json["custom_message"], "timestamp:[^,]*", "timestamp:" + stamp);
+			return json.ToString(Formatting.None);
 		}
 
 		static string StorePath()

@@ -295,7 +295,7 @@ public class ResultsManager : MonoBehaviour {
             challengerPicUrl = "http://graph.facebook.com/" + pdm.playerData.facebookId + "/picture?type=square";
         }
 
-        challengeData.setMyInfo(pdm.playerData.accountNickname, currGameData.score, challengerPicUrl);
+        challengeData.setMyInfo(pdm.playerData.bsbId, pdm.playerData.accountNickname, currGameData.score, challengerPicUrl);
         
         challengeResultPlayerName1.text = challengeData.myName;
         challengeResultPlayerName2.text = challengeData.opponentName;
