@@ -144,6 +144,18 @@ namespace MagicTemple.Tests {
 			Assert.Equal("results", Application.loadedLevelName);
 		}
 
+		// The round's score goes to the board the friends' one is read from: back in rankings the player leads it.
+		[Fact]
+		public void AfterOvertakingFriendsTheFriendsBoardInRankingsShowsTheNewScore() {
+			PlayerDataManager pdm = Player();
+			pdm.playerData.lastTournamentRewardInfoModalDateTime = System.DateTime.Now;	// the weekly info popup already seen
+			SignedInWithFriends(pdm);
+			EndRound(pdm, Round(20000));	// +9%: 21800 passes Maria's 18450
+			Run("wait 0.2", "click Continue", "wait 0.6", "click Done", "wait 1", "back", "wait 1");
+			Assert.Equal("rankings", Application.loadedLevelName);
+			Assert.Equal("Ravi Kumar 21800", Label("LeaderboardFriends/Grid/le_0000001/Name") + " " + Label("LeaderboardFriends/Grid/le_0000001/Score"));
+		}
+
 		[Fact]
 		public void MoreInfoBringsInTheDetailsAndHidesItsButton() {
 			EndRound(Player(), Round(20100));

@@ -804,7 +804,7 @@ public class ResultsManager : MonoBehaviour {
 		}
 		
 		//Submit Global Leaderboards
-        PlayGameServices.submitScore("YOUR_GLOBAL_LEADERBOARD_ID", gameStats.score);
+        PlayGameServices.submitScore("YOUR_LEADERBOARD_ID", gameStats.score);
 		
 		return true;
 	}
