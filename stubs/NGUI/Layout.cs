@@ -44,21 +44,11 @@ public class UIGrid : MonoBehaviour
 
 public class UITable : MonoBehaviour
 {
-	public enum Direction { Down, Up }
+	public enum Direction { Down }
 
 	public int columns = 0;
 	public Direction direction = Direction.Down;
 	public Vector2 padding = Vector2.zero;
-	public bool repositionNow = false;
-
-	void Update()
-	{
-		if (repositionNow)
-		{
-			repositionNow = false;
-			Reposition();
-		}
-	}
 
 	// Places the active children in order by the size of their widgets: a row of `columns` (0 = one row),
 	// each column as wide as its widest child and each row as tall as its tallest, `padding` around each child.

@@ -2,18 +2,13 @@
 using System;
 
 public enum GPGLeaderboardTimeScope {
-	Unknown = -1,
-	Today = 1,
 	ThisWeek = 2,
 	AllTime = 3,
 	ALL_TIME = AllTime
 }
 
 public class GPGPlayerInfo {
-	public string playerId;
 	public string name;
-	public string avatarUrl;
-	public string avatarUrlHiRes;
 }
 
 public class GPGScore {

@@ -39,10 +39,7 @@ public static class PlayGameServices {
 		if (!signedIn) return null;
 		PlayerRecord local = PlayersFile.Load().local;
 		GPGPlayerInfo info = new GPGPlayerInfo();
-		info.playerId = local.googleId;
 		info.name = local.name;
-		info.avatarUrl = local.avatarUrl;
-		info.avatarUrlHiRes = local.avatarUrl;
 		return info;
 	}
 

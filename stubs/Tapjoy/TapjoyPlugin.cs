@@ -4,9 +4,6 @@ using System;
 using UnityEngine;
 
 public enum TapjoyViewType {
-	FULLSCREEN,
-	DAILY_REWARD,
-	OFFERWALL
 }
 
 public class TapjoyPlugin : MonoBehaviour {

@@ -28,7 +28,6 @@ namespace UnityEngine
 		public T Call<T>(string methodName, params object[] args) { return As<T>(Invoke(methodName, args)); }
 		public void CallStatic(string methodName, params object[] args) { Invoke(methodName, args); }
 		public T CallStatic<T>(string methodName, params object[] args) { return As<T>(Invoke(methodName, args)); }
-		public T Get<T>(string fieldName) { return As<T>(Invoke(fieldName, new object[0])); }
 		public T GetStatic<T>(string fieldName) { return As<T>(Invoke(fieldName, new object[0])); }
 
 		public void Dispose() { }

@@ -32,8 +32,6 @@ namespace UnityEngine
 
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 
-		public static bool isEditor { get { return false; } }
-
 		public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
 	}
 }

@@ -12,11 +12,8 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f;
-		public float pitch = 1f;
 		public bool loop;
-		public bool mute;
 		public bool playOnAwake = true;
-		public float time;
 
 		bool playing;
 
@@ -24,11 +21,8 @@ namespace UnityEngine
 
 		void Awake() { if (playOnAwake && clip != null) Play(); }
 
-		public void Play() { playing = true; time = 0f; }
-		public void Stop() { playing = false; time = 0f; }
+		public void Play() { playing = true; }
+		public void Stop() { playing = false; }
 		public void Pause() { playing = false; }
-
-		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 	}
 }

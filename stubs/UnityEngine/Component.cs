@@ -1,6 +1,5 @@
 // Stands in for UnityEngine.Component, Behaviour and MonoBehaviour: the component's object, `enabled`,
 // coroutines and Invoke by method name. Lifecycle messages are sent by Engine (Engine.cs).
-using System;
 using System.Collections;
 
 namespace UnityEngine
@@ -16,14 +15,8 @@ namespace UnityEngine
 		public GameObject gameObject { get { Check(); return go; } }
 		public Transform transform { get { Check(); return go.tf; } }
 
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
-		public bool CompareTag(string tag) { return gameObject.tag == tag; }
-
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-		public T GetComponentInChildren<T>() where T : Component { return gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return gameObject.GetComponentsInChildren<T>(false); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return gameObject.GetComponentsInChildren<T>(includeInactive); }
 
 		internal virtual bool isEnabled { get { return true; } }
 	}
@@ -67,12 +60,7 @@ namespace UnityEngine
 
 		// Stops only the coroutines started with that method name.
 		public void StopCoroutine(string methodName) { Scheduler.Stop(this, methodName); }
-		public void StopAllCoroutines() { Scheduler.Stop(this, null); }
 
-		public void Invoke(string methodName, float time) { Scheduler.AddInvoke(this, methodName, time, 0f); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Scheduler.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { Scheduler.CancelInvoke(this, null); }
-		public void CancelInvoke(string methodName) { Scheduler.CancelInvoke(this, methodName); }
-		public bool IsInvoking(string methodName) { return Scheduler.IsInvoking(this, methodName); }
 	}
 }

@@ -113,19 +113,6 @@ namespace UnityEngine
 			invokes.Add(new InvokeCall { owner = owner, methodName = methodName, due = Time.now + time, repeatRate = repeatRate });
 		}
 
-		internal static void CancelInvoke(MonoBehaviour owner, string methodName)
-		{
-			foreach (InvokeCall i in invokes)
-				if (ReferenceEquals(i.owner, owner) && (methodName == null || i.methodName == methodName)) i.cancelled = true;
-		}
-
-		internal static bool IsInvoking(MonoBehaviour owner, string methodName)
-		{
-			foreach (InvokeCall i in invokes)
-				if (!i.cancelled && ReferenceEquals(i.owner, owner) && i.methodName == methodName) return true;
-			return false;
-		}
-
 		internal static void RunInvokes()
 		{
 			foreach (InvokeCall i in invokes.ToArray())

@@ -8,13 +8,8 @@ namespace UnityEngine
 		public static bool isDebugBuild { get { return true; } }
 
 		public static void Log(object message) { Console.WriteLine(Text(message)); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Console.WriteLine("WARNING: " + Text(message)); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Console.WriteLine("ERROR: " + Text(message)); }
-		public static void LogError(object message, Object context) { LogError(message); }
-		public static void LogException(Exception exception) { Console.WriteLine("ERROR: " + exception.GetType().FullName + ": " + exception.Message); }
-		public static void LogException(Exception exception, Object context) { LogException(exception); }
 
 		static string Text(object message) { return message == null ? "Null" : message.ToString(); }
 	}

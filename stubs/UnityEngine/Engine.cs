@@ -33,8 +33,6 @@ namespace UnityEngine
 
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
 
-		public static bool HasScene(string name) { return scenes.ContainsKey(name); }
-
 		public static void RegisterPrefab(string path, Func<GameObject> build) { Resources.Register(path, build); }
 
 		// Destroys every root object not kept by DontDestroyOnLoad, builds the scene, then runs Awake/OnEnable

@@ -39,8 +39,6 @@ namespace UnityEngine
 			get { return active && ((object)tf.parentT == null || tf.parentT.go.activeInHierarchy); }
 		}
 
-		public bool CompareTag(string tag) { return this.tag == tag; }
-
 		// OnEnable/OnDisable on the components of this object and its active children; going inactive stops
 		// their coroutines; the first activation of a never-awakened object runs Awake then OnEnable.
 		public void SetActive(bool value)
@@ -82,14 +80,6 @@ namespace UnityEngine
 			Check();
 			foreach (Component c in components)
 				if (type.IsInstanceOfType(c)) return c;
-			return null;
-		}
-
-		public Component GetComponent(string type)
-		{
-			Check();
-			foreach (Component c in components)
-				if (c.GetType().Name == type || c.GetType().FullName == type) return c;
 			return null;
 		}
 
@@ -153,16 +143,6 @@ namespace UnityEngine
 			foreach (GameObject go in Engine.objects)
 				if (go.tag == tag && go.activeInHierarchy) return go;
 			return null;
-		}
-
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			List<GameObject> found = new List<GameObject>();
-			foreach (GameObject go in Engine.objects)
-				if (go.tag == tag && go.activeInHierarchy) found.Add(go);
-			return found.ToArray();
 		}
 	}
 }

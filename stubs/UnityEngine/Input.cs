@@ -4,17 +4,15 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Ended, Canceled }
 
-	public enum KeyCode { None = 0, Escape = 27 }
+	public enum KeyCode { Escape = 27 }
 
 	public struct Touch
 	{
 		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
-		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 
@@ -23,34 +21,28 @@ namespace UnityEngine
 		static Touch[] touchesNow = new Touch[0];
 		static Touch[] touchesNext = new Touch[0];
 		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
-		static HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
-		static HashSet<KeyCode> keysUpNext = new HashSet<KeyCode>();
 
 		public static int touchCount { get { return touchesNow.Length; } }
 		public static Touch GetTouch(int index) { return touchesNow[index]; }
-		public static Touch[] touches { get { return (Touch[])touchesNow.Clone(); } }
 
 		public static Vector3 mousePosition { get { return Vector3.zero; } }
 		public static bool GetMouseButton(int button) { return false; }
 		public static bool GetMouseButtonDown(int button) { return false; }
 		public static bool GetMouseButtonUp(int button) { return false; }
 
-		public static bool GetKey(KeyCode key) { return keysDown.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
 
 		// A touch (finger 0) that begins this frame at that screen point and ends there the next frame.
 		public static void SimulateTap(Vector2 position)
 		{
-			touchesNow = new[] { new Touch { fingerId = 0, position = position, tapCount = 1, phase = TouchPhase.Began } };
-			touchesNext = new[] { new Touch { fingerId = 0, position = position, tapCount = 1, phase = TouchPhase.Ended } };
+			touchesNow = new[] { new Touch { fingerId = 0, position = position, phase = TouchPhase.Began } };
+			touchesNext = new[] { new Touch { fingerId = 0, position = position, phase = TouchPhase.Ended } };
 		}
 
-		// Down for this frame, up the next.
+		// Down for this frame.
 		public static void SimulateKey(KeyCode key)
 		{
 			keysDown.Add(key);
-			keysUpNext.Add(key);
 		}
 
 		internal static void EndFrame()
@@ -58,8 +50,6 @@ namespace UnityEngine
 			touchesNow = touchesNext;
 			touchesNext = new Touch[0];
 			keysDown.Clear();
-			keysUp = keysUpNext;
-			keysUpNext = new HashSet<KeyCode>();
 		}
 
 		internal static void Reset()
@@ -67,8 +57,6 @@ namespace UnityEngine
 			touchesNow = new Touch[0];
 			touchesNext = new Touch[0];
 			keysDown.Clear();
-			keysUp = new HashSet<KeyCode>();
-			keysUpNext = new HashSet<KeyCode>();
 		}
 	}
 }

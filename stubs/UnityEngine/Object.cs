@@ -78,11 +78,6 @@ namespace UnityEngine
 			return Copy(original, false, Vector3.zero, Quaternion.identity);
 		}
 
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			return Copy(original, true, position, rotation);
-		}
-
 		static Object Copy(Object original, bool place, Vector3 position, Quaternion rotation)
 		{
 			if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");

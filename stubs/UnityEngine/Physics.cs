@@ -7,12 +7,10 @@ namespace UnityEngine
 	public struct Ray
 	{
 		public Vector3 origin { get; set; }
-		public Vector3 direction { get; set; }
 
 		public Ray(Vector3 origin, Vector3 direction) : this()
 		{
 			this.origin = origin;
-			this.direction = direction;
 		}
 	}
 
@@ -20,8 +18,6 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public Transform transform { get { return (object)collider == null ? null : collider.transform; } }
-		public Vector3 point { get; set; }
-		public float distance { get; set; }
 	}
 
 	public class Collider : Component
@@ -90,7 +86,7 @@ namespace UnityEngine
 					float along = front - origin.z;
 					if (along < 0f || along > distance || front >= nearest) continue;
 					nearest = front;
-					hitInfo = new RaycastHit { collider = box, point = new Vector3(origin.x, origin.y, front), distance = along };
+					hitInfo = new RaycastHit { collider = box };
 					hit = true;
 				}
 			}
@@ -109,12 +105,9 @@ namespace UnityEngine
 
 		public int value { get { return mask; } set { mask = value; } }
 
-		public static implicit operator int(LayerMask layerMask) { return layerMask.mask; }
 		public static implicit operator LayerMask(int intVal) { LayerMask m = new LayerMask(); m.mask = intVal; return m; }
 
 		public static int NameToLayer(string layerName) { return AddLayer(layerName); }
-
-		public static string LayerToName(int layer) { return layer >= 0 && layer < 32 ? names[layer] ?? "" : ""; }
 
 		// The layer of that name, given the next free number from 8 if it has none yet (-1 when all are taken).
 		public static int AddLayer(string layerName)

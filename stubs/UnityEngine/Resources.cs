@@ -17,8 +17,6 @@ namespace UnityEngine
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 
-		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-
 		// A registered prefab (or its component of that type); a new blank asset of the asked type; null for an
 		// unknown GameObject path.
 		public static Object Load(string path, Type systemTypeInstance)

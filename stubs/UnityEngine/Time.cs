@@ -11,7 +11,6 @@ namespace UnityEngine
 		static float scale = 1f;
 
 		public static float deltaTime { get { return delta; } }
-		public static float time { get { return (float)now; } }
 		public static float realtimeSinceStartup { get { return (float)real; } }
 		public static int frameCount { get { return frames; } }
 		public static float timeScale { get { return scale; } set { scale = value; } }

@@ -36,12 +36,6 @@ namespace UnityEngine
 			set { localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles
-		{
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value); }
-		}
-
 		public Vector3 lossyScale
 		{
 			get { return parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale); }
@@ -53,8 +47,6 @@ namespace UnityEngine
 			get { return parentT; }
 			set { SetParent(value, false); }
 		}
-
-		public void SetParent(Transform parent) { SetParent(parent, false); }
 
 		public void SetParent(Transform parent, bool worldPositionStays)
 		{
@@ -72,8 +64,6 @@ namespace UnityEngine
 			}
 			if (go.activeInHierarchy != wasActive) Engine.ActiveChanged(go, !wasActive);
 		}
-
-		public Transform root { get { return parentT == null ? this : parentT.root; } }
 
 		public int childCount { get { return children.Count; } }
 
@@ -109,9 +99,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }
-
-		// In the object's own axes (Space.Self).
-		public void Translate(float x, float y, float z) { position += rotation * new Vector3(x, y, z); }
 
 		public void Rotate(float xAngle, float yAngle, float zAngle) { localRotation = localRotation * Quaternion.Euler(xAngle, yAngle, zAngle); }
 
