@@ -9,7 +9,6 @@
 //   onCustomNotification(string json)   getCustomNotification: one ChallengeGCMNotification JSON per waiting message, each once
 // A waiting message of the players file may say how long ago the other player sent it ("sentMinutesAgo": 30 beside its
 // own fields): the message handed over has that time, counted back from now, as the timestamp of its custom_message.
-// (onLoginFailed(string error) is PluginHandler's too, but this service never fails a login.)
 // Every other call (LogStats, setFName, registerGPlusId, login, cancelAllNotifications, ...) is logged with Debug.Log.
 using System;
 using System.Collections.Generic;

@@ -73,26 +73,9 @@ public class PluginHandler : MonoBehaviour {
 		// messages waiting for the player (challenges and their results)
 		GamesSDK.getCustomNotification();
 
-		onLoginDone(true);
-	}
-
-	// SDK: the login failed.
-	void onLoginFailed(string error)
-	{
-		MeldaVo.LogError("PluginHandler.onLoginFailed: " + error);
-
-		isLoggedIn = false;
-		onLoginDone(false);
-	}
-
-	private void onLoginDone(bool isSuccess)
-	{
-		System.Action<bool> callback = loginCallback;
-		loginCallback = null;
-
-		if (callback != null)
+		if (loginCallback != null)
 		{
-			callback(isSuccess);
+			loginCallback(true);
 		}
 	}
 
