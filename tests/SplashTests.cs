@@ -116,5 +116,21 @@ namespace MagicTemple.Tests {
 			Assert.True(music.isPlaying);
 			Assert.Contains(Saved().challengeData, c => c.challengeId == "667_0" && c.opponentName == "Maria Santos");
 		}
+
+		[Fact]
+		public void TwoWaitingChallengesViewOnTheTopOneThenBackOnChallengesLoadsRankings() {
+			Players(true);
+			string file = Environment.GetEnvironmentVariable("MAGICTEMPLE_PLAYERS");
+			JObject data = JObject.Parse(File.ReadAllText(file));
+			JToken second = data["messages"][0].DeepClone();
+			second["custom_message"] = second["custom_message"].ToString().Replace("667_0", "668_0").Replace("Maria Santos", "Liam Carter");
+			((JArray)data["messages"]).Add(second);
+			File.WriteAllText(file, data.ToString());
+			Splash();
+			Run("wait 0.1", "click Button2", "wait 1");
+			Assert.Equal(2, Show().Split("ChallengeEntryNode(Clone)/Player2/Name").Length - 1);
+			Run("back", "wait 1");
+			Assert.True(Asked("rankings"));
+		}
 	}
 }

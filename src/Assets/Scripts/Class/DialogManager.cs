@@ -459,6 +459,7 @@ public class DialogManager : MonoBehaviour
 	}
 
 	public int getDialogCount() {
+		dialogStack.RemoveAll(dialog => dialog == null);
 		return dialogStack.Count;
 	}
 
