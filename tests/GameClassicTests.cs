@@ -159,6 +159,10 @@ namespace MagicTemple.Tests {
 			Run("pause", "resume", "wait 1");
 			Assert.Equal(GameState.Paused, Stats.gameState);
 			Assert.NotNull(Engine.Find("PauseMenu"));
+			Assert.False(music.isPlaying);
+			Assert.DoesNotContain("music:", Show());
+			Run("click Resume", "wait 1");
+			Assert.Contains("singleton_audiomanager  music: ", Show());
 		}
 
 		[Fact]

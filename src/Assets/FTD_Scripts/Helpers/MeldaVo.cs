@@ -208,11 +208,11 @@ public class MeldaVo : MonoBehaviour
 
 		else // resumed
 		{
+			AudioManager.Instance.resumeBGM();
 			if (string.Compare(Application.loadedLevelName,"gameclassic") == 0)
 			{
 				pauseGameScene();
 			}
-			AudioManager.Instance.resumeBGM();
 			checkLongAbsenceReturnee();
 			updateUniqueSessionsByDay();
 			updateBSBLogStats();
