@@ -49,6 +49,7 @@ namespace Host {
 				Console.Write(Show());
 				break;
 			case "quit":
+				if (!inBackground && !Engine.QuitRequested) Run("pause");	// the player leaves the game: a phone sends it to the background first
 				return false;
 			default:
 				Console.WriteLine("unknown command: " + line);

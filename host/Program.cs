@@ -12,6 +12,7 @@ namespace Host {
 			while (!Engine.QuitRequested && (line = input.ReadLine()) != null) {
 				if (!Commands.Run(line)) break;
 			}
+			Commands.Run("quit");	// the end of input too
 			Game.Stop();
 		}
 	}

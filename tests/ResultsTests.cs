@@ -110,6 +110,20 @@ namespace MagicTemple.Tests {
 		}
 
 		[Fact]
+		public void QuitAtResultsSendsTheGameToTheBackgroundOnceSoTheGamePlayedIsSaved() {
+			PlayerDataManager pdm = Player();
+			EndRound(pdm, Round(3000));
+			Run("wait 4");
+			Assert.Equal(1, pdm.playerData.achievementLifetimeGames);
+			Assert.Equal(0, Saved().achievementLifetimeGames);
+			Run("quit");
+			Assert.Equal(1, Saved().achievementLifetimeGames);
+			pdm.playerData.achievementLifetimeGames = 2;
+			Run("quit");	// already in the background: not sent there again
+			Assert.Equal(1, Saved().achievementLifetimeGames);
+		}
+
+		[Fact]
 		public void TheFirstGameUnlocksAMageAndGoesToMageSelection() {
 			PlayerDataManager pdm = Player(ftueTracker: 0);
 			EndRound(pdm, Round(3000));

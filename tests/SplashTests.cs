@@ -95,6 +95,8 @@ namespace MagicTemple.Tests {
 			Run("back", "click Button2");
 			Assert.True(Engine.QuitRequested);
 			Assert.Equal(3, Saved().localReminderNotificationId.Count);
+			Run("quit");	// the game quit itself: the host doesn't send it to the background
+			Assert.Equal(new[] { 1, 2, 3 }, Saved().localReminderNotificationId);
 		}
 
 		[Fact]
