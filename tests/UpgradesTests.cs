@@ -1,5 +1,8 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using LeanplumSDK;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -130,6 +133,27 @@ namespace MagicTemple.Tests {
 			PlayerData saved = Saved();
 			Assert.True(saved.boosterAvailableTime && saved.boosterAvailableGemEffect && saved.boosterAvailableHeadStart);
 			Assert.False(saved.boosterAvailableCombo || saved.boosterAvailableFinalSurge);
+		}
+
+		[Theory]
+		[InlineData(5, true)]
+		[InlineData(4, false)]
+		public void TheComboBoosterUnlocksWithFiveFriendsOnTheFriendsBoard(int friends, bool unlocked) {
+			JArray players = new JArray();
+			for (int i = 1; i <= friends; i++)
+				players.Add(new JObject { { "googleId", "g" + i }, { "name", "Friend " + i }, { "friend", true }, { "scores", new JObject { { "YOUR_LEADERBOARD_ID", i * 1000 } } } });
+			JObject local = new JObject { { "googleId", "g0" }, { "name", "Ravi" }, { "scores", new JObject { { "YOUR_LEADERBOARD_ID", 2500 } } } };
+			string file = Path.Combine(Application.persistentDataPath, "players.json");
+			File.WriteAllText(file, new JObject { { "local", local }, { "players", players } }.ToString());
+			string before = Environment.GetEnvironmentVariable("MAGICTEMPLE_PLAYERS");
+			Environment.SetEnvironmentVariable("MAGICTEMPLE_PLAYERS", file);
+			PlayGameServices.authenticate();
+			PlayerDataManager.Instance.playerData.googleId = "g0";
+			RankingsRetrieverAsync.Instance.getRankingsAsync(true);	// the Friends board, as the rankings load it
+			Environment.SetEnvironmentVariable("MAGICTEMPLE_PLAYERS", before);
+			Open("upgrades", 100);
+			Assert.Equal(unlocked, Engine.Find("ComboBooster/Unlocked") != null);
+			Assert.Equal(unlocked, Saved().boosterAvailableCombo);
 		}
 
 		[Fact]

@@ -166,6 +166,7 @@ public class RankingsRetrieverAsync : MonoBehaviour
 			}
 			
 			friendRankingStatus = RankInfoStatus.RETRIEVED;
+			PlayerDataManager.Instance.tempCurrentFriendsWithApp = userList.FindAll(v=>string.Compare(v.playerId, PlayerDataManager.Instance.playerData.googleId) != 0);
 			
 			isFriendsRankingsRetrieved = true;
 			

@@ -315,6 +315,7 @@ public class LeaderboardFriends : MonoBehaviour
 			}
 			
 			PlayerDataManager.Instance.playerData.friendCount = userList.Count - 1;
+			PlayerDataManager.Instance.tempCurrentFriendsWithApp = userList.FindAll(v=>string.Compare(v.playerId, PlayerDataManager.Instance.playerData.googleId) != 0);
 			updateFriendsActiveBonusInfoBar();
 			checkAchievements(userList.Count - 1);
 		}
