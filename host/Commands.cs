@@ -58,7 +58,7 @@ namespace Host {
 			return true;
 		}
 
-		// The screen: the loaded scene, then each active label's text and sprite's name with its object path, and the music that plays.
+		// The screen: the loaded scene, then each active label's text and sprite's name with its object path, where each scroll view stands, and the music that plays.
 		public static string Show() {
 			StringBuilder screen = new StringBuilder();
 			screen.Append("scene: ").Append(Application.loadedLevelName).Append('\n');
@@ -69,6 +69,8 @@ namespace Host {
 				UISprite sprite = go.GetComponent<UISprite>();
 				if (sprite != null) screen.Append(PathOf(go)).Append("  sprite: ").Append(sprite.spriteName).Append('\n');
 				if (go.GetComponent<tk2dBaseSprite>() != null) screen.Append(PathOf(go)).Append("  tk2d sprite\n");
+				UIScrollView scroll = go.GetComponent<UIScrollView>();
+				if (scroll != null) screen.Append(PathOf(go)).Append("  scroll: ").Append(go.transform.localPosition.x.ToString(CultureInfo.InvariantCulture)).Append('\n');
 				AudioSource music = go.GetComponent<AudioSource>();
 				if (music != null && music.isPlaying && music.loop) screen.Append(PathOf(go)).Append("  music: ").Append(music.clip.name).Append('\n');
 			}

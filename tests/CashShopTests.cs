@@ -154,6 +154,7 @@ namespace MagicTemple.Tests {
 			Assert.Equal(0f, view.localPosition.x, 3);
 			Run("click ArrowRight");
 			Assert.Equal(-page, view.localPosition.x, 3);
+			Assert.Contains("Shop/ScrollView  scroll: -300\n", Show());
 			Run("click ArrowRight", "click ArrowLeft");
 			Assert.Equal(-page, view.localPosition.x, 3);
 			Run("click ArrowRight", "click ArrowRight", "click ArrowRight", "click ArrowRight");
