@@ -52,7 +52,9 @@ public class ButtonSettingsGPGS : MonoBehaviour {
 		
 		PlayerDataManager.Instance.playerData.googleId = null;
 		PlayerDataManager.Instance.savePlayerData();
-		PlayerDataManager.Instance.tempCurrentActiveFriends?.Clear();
+		if (PlayerDataManager.Instance.tempCurrentActiveFriends != null) {
+			PlayerDataManager.Instance.tempCurrentActiveFriends.Clear();
+		}
 		DialogManager.Instance.showMessage("Google+", "You have been successfully logged out.");
 		updateLabel();
 	}

@@ -49,7 +49,8 @@ public class ButtonChallengeAcceptCancel : ButtonGoToScene {
 				}
 				break;
 			case ButtonIntent.CANCEL:
-				ChallengeManager.removeChallenge(challengeNode.getChallengeData()); p.savePlayerData();
+				ChallengeManager.removeChallenge(challengeNode.getChallengeData());
+				p.savePlayerData();
 				Destroy(challengeNode.gameObject);
 
 				if (challengePanel != null) {

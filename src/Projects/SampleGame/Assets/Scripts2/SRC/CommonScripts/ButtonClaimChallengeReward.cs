@@ -37,7 +37,8 @@ public class ButtonClaimChallengeReward : MonoBehaviour {
 		PlayerDataManager.Instance.playerData.coins += coins;
 		MeldaVo.Instance.updateCoinWalletOnMenuBar();
 
-		challengeEntryNode.getChallengeData().setState(ChallengeState.EXPIRED); PlayerDataManager.Instance.savePlayerData();
+		challengeEntryNode.getChallengeData().setState(ChallengeState.EXPIRED);
+		PlayerDataManager.Instance.savePlayerData();
 		gameObject.SetActive(false);
 	}
 }
