@@ -135,6 +135,17 @@ namespace MagicTemple.Tests {
 			Assert.False(saved.boosterAvailableCombo || saved.boosterAvailableFinalSurge);
 		}
 
+		[Fact]
+		public void ABoosterThatBecameAvailableIsAnnouncedOnTheFirstVisitOnly() {
+			PlayerDataManager.Instance.playerData.challengeWonLifetime = 3;
+			Open("upgrades", 100);
+			Assert.Equal("Booster Unlocked!", Text("DialogModal_BoosterUnlocked/DialogBox/Title"));
+			Assert.Contains("You've unlocked [F7B346]Head Start[-]", Text("DialogModal_BoosterUnlocked/DialogBox/Body"));
+			Run("click DialogModal_BoosterUnlocked/DialogBox/Buttons/Button1");
+			Open("upgrades", 100);
+			Assert.DoesNotContain("Booster Unlocked!", Show());
+		}
+
 		[Theory]
 		[InlineData(5, true)]
 		[InlineData(4, false)]

@@ -26,6 +26,7 @@ public class ShopItemBooster : ShopItem
 		MageManager.Instance.checkSelectedMageNotEmpty();
 		
 		this.initItemDisplay();
+		this.displayQueuedPopups();
 	}
 	
 	// Update is called once per frame
