@@ -69,8 +69,7 @@ namespace Host {
 				UISprite sprite = go.GetComponent<UISprite>();
 				if (sprite != null) screen.Append(PathOf(go)).Append("  sprite: ").Append(sprite.spriteName).Append('\n');
 				if (go.GetComponent<tk2dBaseSprite>() != null) screen.Append(PathOf(go)).Append("  tk2d sprite\n");
-				UIScrollView scroll = go.GetComponent<UIScrollView>();
-				if (scroll != null) screen.Append(PathOf(go)).Append("  scroll: ").Append(go.transform.localPosition.x.ToString(CultureInfo.InvariantCulture)).Append('\n');
+				if (go.GetComponent<UIScrollView>() != null) screen.Append(PathOf(go)).Append("  scroll: ").Append(go.transform.localPosition.x.ToString(CultureInfo.InvariantCulture)).Append('\n');
 				AudioSource music = go.GetComponent<AudioSource>();
 				if (music != null && music.isPlaying && music.loop) screen.Append(PathOf(go)).Append("  music: ").Append(music.clip.name).Append('\n');
 			}
