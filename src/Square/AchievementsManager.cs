@@ -52,7 +52,7 @@ public class AchievementsManager : MonoBehaviour
 	public const int REWARD_LIFETIMESTARREDMATCHESTIER3 = 	3000;
 	
 	public const int REWARD_LIFETIMESTARGREENMATCHESTIER1 = 	500;
-	public const int REWARD_LIFETIMESTARGREENMATCHESTIER2 = 	100;
+	public const int REWARD_LIFETIMESTARGREENMATCHESTIER2 = 	1000;
 	public const int REWARD_LIFETIMESTARGREENMATCHESTIER3 = 	3000;
 	
 	public const int REWARD_LIFETIMESTARBLUEMATCHESTIER1 = 	500;
@@ -207,6 +207,7 @@ public class AchievementsManager : MonoBehaviour
 	{		
 		if ( instance ) {
 			Destroy (this.gameObject);
+			return;
 		}
 
 		instance = this;

@@ -45,6 +45,7 @@ public class RankingsRetrieverAsync : MonoBehaviour
 		if (instance)
 		{
 			Destroy(gameObject);
+			return;
 		}
 		instance = this;
 	}

@@ -44,7 +44,7 @@ public class SocialNetworkManager : MonoBehaviour {
 	void Awake(){
 		if(instance){
 			DestroyObject(gameObject);
-			
+			return;
 		}
 		instance = this;
 	}
@@ -154,9 +154,11 @@ public class SocialNetworkManager : MonoBehaviour {
 					tourInfo.tournamentLeft = tourInfo.tournamentEnd.Subtract(currServerDateTime);
 					
 					if(this.getTournamentInfoFromServerHandler != null){ this.getTournamentInfoFromServerHandler(statusCode, tourInfo); }
+					return;
 				}
 				catch(System.NullReferenceException){
 					if(this.getTournamentInfoFromServerHandler != null){ this.getTournamentInfoFromServerHandler("0000", null); }
+					return;
 				}
 			}
 		}

@@ -51,7 +51,7 @@ public class TournamentChecker : MonoBehaviour {
 	void Awake(){
 		if(instance){
 			DestroyObject(gameObject);
-			
+			return;
 		}
 		instance = this;
 	}

@@ -39,6 +39,7 @@ public class ScoreoidManager : MonoBehaviour {
 	void Awake() {
         if (instance){
 			Destroy(gameObject);
+			return;
         }
 		
 		instance = this;
@@ -71,12 +72,11 @@ public class ScoreoidManager : MonoBehaviour {
                 }
             }
 		}
-		catch(FormatException)
+		catch(FormatException e)
 		{
 			MeldaVo.LogError("Error formatting string from server during decryption.");
+			throw new CryptographicException(e.Message, e);
 		}
-		
-		return null;
     }
   
     public static string Encrypt(string decryptedString)
@@ -109,9 +109,9 @@ public class ScoreoidManager : MonoBehaviour {
 		//Add game id
 		form.AddField("game_id", SCOREOID_GAME_ID);
 		//Add secret fields
-		string dataString = "api_key=" + SCOREOID_API_KEY + "&response=json&username="+ playerInfo.username + "&first_name=" + playerInfo.first_name;
+		string dataString = "api_key=" + SCOREOID_API_KEY + "&response=json&username="+ Uri.EscapeDataString(playerInfo.username ?? string.Empty) + "&first_name=" + Uri.EscapeDataString(playerInfo.first_name ?? string.Empty);
 		if (playerInfo.boost != null && string.Compare(playerInfo.boost, string.Empty) != 0){
-			dataString += "&boost=" + playerInfo.boost;
+			dataString += "&boost=" + Uri.EscapeDataString(playerInfo.boost);
 		}
 
 		dataString = ScoreoidManager.Encrypt(dataString);
@@ -148,7 +148,7 @@ public class ScoreoidManager : MonoBehaviour {
 							completeFunc("100", www.error, response);//Response code means OK.
 						}
 					}
-					catch(JsonSerializationException e){
+					catch(JsonException e){
 						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0000", www.error, null);//Remote DB Error.
@@ -217,6 +217,10 @@ public class ScoreoidManager : MonoBehaviour {
 						if (response != null && response.Length > 0){
 							if (completeFunc != null){
 								completeFunc("100", www.error, response[0].Player);//Response code means OK.
+							}
+						}else{
+							if (completeFunc != null){
+								completeFunc("0000", www.error, null);//No player.
 							}
 						}
 					}
@@ -305,7 +309,7 @@ public class ScoreoidManager : MonoBehaviour {
 							completeFunc("100", www.error, response);//Response code means OK.
 						}
 					}
-					catch(JsonSerializationException e){
+					catch(JsonException e){
 						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0000", www.error, null);//Remote DB Error.
@@ -497,7 +501,7 @@ public class ScoreoidManager : MonoBehaviour {
 							}
 						}
 					}
-					catch(JsonSerializationException e){
+					catch(JsonException e){
 						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0000", www.error, null, dateRange);//Remote DB Error.
@@ -599,7 +603,7 @@ public class ScoreoidManager : MonoBehaviour {
 							}
 						}
 					}
-					catch(JsonSerializationException e){
+					catch(JsonException e){
 						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0000", www.error, -1);//Remote DB Error.

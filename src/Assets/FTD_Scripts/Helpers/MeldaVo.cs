@@ -38,6 +38,7 @@ public class MeldaVo : MonoBehaviour
 		if (instance) 
 		{
 	        Destroy( gameObject );
+	        return;
 	    }
 	    instance = this;
 	}
@@ -604,6 +605,7 @@ public class MeldaVo : MonoBehaviour
 		try
 		{
 		    response = webRequest.GetResponse();
+		    response.Close();
 		}
 		catch
 		{
@@ -633,6 +635,11 @@ public class MeldaVo : MonoBehaviour
 			    gobj = PoolManager.Spawn(prefabFallbackPath);
 			}
 		}
+		
+        if (gobj == null)
+        {
+            return null;
+        }
 		
         if (prefabParent!=null)
         {
@@ -664,6 +671,11 @@ public class MeldaVo : MonoBehaviour
             {
                 gobj = (GameObject)Instantiate(Resources.Load(prefabFallbackPath));
             }
+        }
+        
+        if (gobj == null)
+        {
+            return null;
         }
         
         if (prefabParent!=null)
@@ -795,7 +807,7 @@ public class MeldaVo : MonoBehaviour
 	    		onGetUserCountryCompleteCallback.RemoveAt(onGetUserCountryCompleteCallback.Count-1);
 			}
         }
-        catch (ArgumentNullException)
+        catch (Exception e) when (e is ArgumentNullException || e is JsonException)
         {
 			if (onGetUserCountryCompleteCallback!=null && onGetUserCountryCompleteCallback.Count > 0)
 			{

@@ -24,6 +24,7 @@ public class ChallengeManager : MonoBehaviour {
 	void Awake(){
 		if(instance){
 			Destroy(gameObject);
+			return;
 		}
 		instance = this;
 		this.pdm = PlayerDataManager.Instance;
@@ -195,6 +196,8 @@ public class ChallengeManager : MonoBehaviour {
         if(myImgUrl != null)    myImgUrl = myImgUrl.Replace(":", "|");
         string oppImgUrl = cData.opponentPicUrl;
         if(oppImgUrl != null)   oppImgUrl = oppImgUrl.Replace(":", "|");
+        string myName = Uri.EscapeDataString(cData.myName ?? string.Empty);
+        string oppName = Uri.EscapeDataString(cData.opponentName ?? string.Empty);
         
         if(cData.challengeType == ChallengeType.Sent)
         {
@@ -203,8 +206,8 @@ public class ChallengeManager : MonoBehaviour {
             
             gcm.custom_message = "type:challenge,id:" + cData.challengeId +
                                         ",source:" + source +
-                                        ",user1:" + cData.myCyrivoId + ",name1:" + cData.myName + ",score1:" + cData.myScore + ",pic1:" + myImgUrl +
-                                        ",user2:" + cData.opponentCyrivoId + ",name2:" + cData.opponentName + ",score2:" + cData.opponentScore + ",pic2:" + oppImgUrl +
+                                        ",user1:" + cData.myCyrivoId + ",name1:" + myName + ",score1:" + cData.myScore + ",pic1:" + myImgUrl +
+                                        ",user2:" + cData.opponentCyrivoId + ",name2:" + oppName + ",score2:" + cData.opponentScore + ",pic2:" + oppImgUrl +
                                         ",timestamp:" + cData.timestamp.ToString("MM/dd/yyyy-HH.mm.ss");
             
             eventName = "origin";
@@ -228,8 +231,8 @@ public class ChallengeManager : MonoBehaviour {
             
             gcm.custom_message = "type:challenge,id:" + cData.challengeId +
                                         ",source:" + source +
-                                        ",user1:" + cData.opponentCyrivoId + ",name1:" + cData.opponentName + ",score1:" + cData.opponentScore + ",pic1:" + oppImgUrl +
-                                        ",user2:" + cData.myCyrivoId + ",name2:" + cData.myName + ",score2:" + cData.myScore + ",pic2:" + myImgUrl +
+                                        ",user1:" + cData.opponentCyrivoId + ",name1:" + oppName + ",score1:" + cData.opponentScore + ",pic1:" + oppImgUrl +
+                                        ",user2:" + cData.myCyrivoId + ",name2:" + myName + ",score2:" + cData.myScore + ",pic2:" + myImgUrl +
                                         ",timestamp:" + cData.timestamp.ToString("MM/dd/yyyy-HH.mm.ss");
             
             eventName = "response";
@@ -380,7 +383,7 @@ public class ChallengeManager : MonoBehaviour {
                 sentChallenges++;
         }
         
-        string newChallId = weekId.ToString() +"_"+ sentChallenges.ToString();
+        string newChallId = weekId.ToString() +"_"+ pdm.playerData.challengeStatSentLifetime.ToString();
         MeldaVo.Log(" >> Generated new challenge id: " + newChallId);
         
         return newChallId;

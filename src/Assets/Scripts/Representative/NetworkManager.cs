@@ -99,10 +99,20 @@ public class NetworkManager
 		MeldaVo.Log(serverUrl + path);
 		MeldaVo.Log("NetworkRequestData: " + json);
 
+		var startTime = DateTime.UtcNow;
 		using (var www = new WWW(serverUrl + path, form))
 		{
 			while (!www.isDone)
 			{
+				var span = DateTime.UtcNow - startTime;
+
+				if (span.Seconds >= 25)
+				{
+					if (completeFunc != null)
+						completeFunc("0000", www.error, null);
+					yield break;
+				}
+
 				if (loadingFunc != null)
 					loadingFunc(www.progress); // Get a value from download progress
 				yield return null; // wait for next frame
@@ -128,7 +138,7 @@ public class NetworkManager
 				if (completeFunc != null)
 					completeFunc(response.status.code.ToString(), www.error, response.data);
 			}
-			catch (JsonSerializationException ex)
+			catch (JsonException ex)
 			{
 				MeldaVo.LogError("ServerURL: " + serverUrl + path + " - Error: " +
 				                  ex + ". StackTrace: " + ex.StackTrace);

@@ -18,8 +18,10 @@ public class MenuBadgeManager : MonoBehaviour
     void Awake()
 	{
 		 if(instance)
+         {
             Destroy(this.gameObject);
-       
+            return;
+         }
         instance = this;
 	}
 

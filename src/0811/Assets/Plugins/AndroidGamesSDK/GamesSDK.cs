@@ -114,10 +114,11 @@ namespace GamesSDKNamespace {
 		}
 		
 		public static void getCYRIVOIdsForGplusIds(List<string> gplusIDs) {
-			for(int i=0; i<gplusIDs.Count; i++){
-				gplusIDs[i] = "G+|" + gplusIDs[i];		
+			string[] ids = gplusIDs.ToArray();
+			for(int i=0; i<ids.Length; i++){
+				ids[i] = "G+|" + ids[i];		
 			}
-			_pluginClass.CallStatic("getCanonicalIds", gplusIDs.ToArray());
+			_pluginClass.CallStatic("getCanonicalIds", ids);
 		}
 		/// <summary>
 		/// Login the phone.

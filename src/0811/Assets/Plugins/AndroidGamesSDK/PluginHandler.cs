@@ -195,8 +195,10 @@ public class PluginHandler : MonoBehaviour {
 
 			string pic1 = getValue(msg, "pic1");
 			if (pic1 != null)	pic1 = pic1.Replace("|", ":");
+			string name1 = getValue(msg, "name1");
+			if (name1 != null)	name1 = Uri.UnescapeDataString(name1);
 
-			ChallengeManager.Instance.createChallengeReceived(challengeId, source, timestamp, user1, getValue(msg, "name1"), getInt(msg, "score1"), pic1);
+			ChallengeManager.Instance.createChallengeReceived(challengeId, source, timestamp, user1, name1, getInt(msg, "score1"), pic1);
 		}
 
 		pdm.savePlayerData();

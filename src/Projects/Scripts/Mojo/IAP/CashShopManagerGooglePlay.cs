@@ -82,6 +82,7 @@ public class CashShopManagerGooglePlay : MonoBehaviour {
 	private void Awake() {
 		if (instance) {
 			Destroy(gameObject);
+			return;
 		}
 
 		instance = this;
