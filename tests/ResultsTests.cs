@@ -114,13 +114,13 @@ namespace MagicTemple.Tests {
 			PlayerDataManager pdm = Player();
 			EndRound(pdm, Round(3000));
 			Run("wait 4");
-			Assert.Equal(1, pdm.playerData.achievementLifetimeGames);
-			Assert.Equal(0, Saved().achievementLifetimeGames);
+			Assert.Equal(1, Saved().achievementLifetimeGames);	// counted and saved at once by results
+			pdm.playerData.achievementLifetimeGames = 2;	// not saved yet
 			Run("quit");
-			Assert.Equal(1, Saved().achievementLifetimeGames);
-			pdm.playerData.achievementLifetimeGames = 2;
+			Assert.Equal(2, Saved().achievementLifetimeGames);
+			pdm.playerData.achievementLifetimeGames = 3;
 			Run("quit");	// already in the background: not sent there again
-			Assert.Equal(1, Saved().achievementLifetimeGames);
+			Assert.Equal(2, Saved().achievementLifetimeGames);
 		}
 
 		[Fact]
@@ -207,6 +207,21 @@ namespace MagicTemple.Tests {
 			Assert.Equal(20100, sent.myScore);
 			Assert.Contains("sendGcmMsg(Ravi Kumar", Output);
 			Assert.Contains("You've been challenged by Ravi Kumar.", Output);
+		}
+
+		// Two sent this week, the first expired and was dropped: the next one sent gets an id of its own.
+		[Fact]
+		public void AChallengeSentAfterAnEarlierOneWasDroppedGetsANewId() {
+			PlayerDataManager pdm = Player();
+			string week = TournamentChecker.GetTournamentIDFromDateTime(DateTime.UtcNow) + "_";
+			ChallengeData second = new ChallengeData(ChallengeType.Sent, ChallengeOpponentType.Global, week + "1", DateTime.UtcNow.AddHours(-2));
+			second.setOpponentInfo("8100457", "Jose Reyes", 0, null);
+			pdm.playerData.challengeData.Add(second);
+			pdm.playerData.challengeStatSentLifetime = 2;
+			EndRound(pdm, Round(20100));
+			Run("wait 0.2", "click Challenge", "wait 0.2", "click SignIn", "wait 0.2");
+			SendTo("Maria Santos");
+			Assert.Equal(new[] { week + "1", week + "2" }, Saved().challengeData.FindAll(c => c.challengeType == ChallengeType.Sent).ConvertAll(c => c.challengeId));
 		}
 
 		[Fact]

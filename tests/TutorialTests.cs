@@ -37,6 +37,7 @@ namespace MagicTemple.Tests {
 			Assert.StartsWith("Matching Gems give you temporary", Text("Instructions/Text"));
 			Run("tap Tile0", "tap Tile14", "wait 1");
 			Assert.Equal(700, Round.gameStats.score);
+			Assert.Equal(-1000f, Engine.Find("TutorialPointerFinger").transform.localPosition.x);	// put away, no longer bouncing
 			Assert.NotNull(Engine.Find("TutorialImagery_Essence01"));
 			Run("click Tutorial", "click Tutorial");
 			Assert.NotNull(Engine.Find("TutorialImagery_Essence02"));

@@ -30,8 +30,6 @@ namespace Host {
 			GameObject boosterPanel = Ui.Child(root, "Boosters");
 			SelectedBoosterManager selection = Ui.Add<SelectedBoosterManager>(boosterPanel, "Selection");
 			selection.header = Ui.Label(selection.gameObject, "Count");
-			// one slot for each of the six boosters the header counts
-			selection.items = new ShopItemType[6] { ShopItemType.Null, ShopItemType.Null, ShopItemType.Null, ShopItemType.Null, ShopItemType.Null, ShopItemType.Null };
 			for (int i = 0; i < boosters.Length; i++) Booster(boosterPanel, boosterNames[i], boosters[i], selection);
 
 			GameObject play = Ui.Child(root, "Play");

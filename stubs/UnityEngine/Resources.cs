@@ -17,6 +17,9 @@ namespace UnityEngine
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 
+		// Each load of a placeholder is a new blank asset: nothing is kept to unload.
+		public static void UnloadAsset(Object assetToUnload) { }
+
 		// A registered prefab (or its component of that type); a new blank asset of the asked type; null for an
 		// unknown GameObject path.
 		public static Object Load(string path, Type systemTypeInstance)

@@ -1055,7 +1055,7 @@ public class ClassicGame : MonoBehaviour
 
 						int newRandonRoll = Random.Range(0, 100);
 
-						if (newRandonRoll >=0 && newRandonRoll <= totalPercentRateToTriggerUpgrade)
+						if (newRandonRoll >=0 && newRandonRoll < totalPercentRateToTriggerUpgrade)
 						{
 							newTileValue = 2;
 

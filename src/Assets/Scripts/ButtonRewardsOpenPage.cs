@@ -119,8 +119,12 @@ public class ButtonRewardsOpenPage : ButtonOpenURL {
 
 	IEnumerator doVoltsUpdate() {
 		yield return new WaitForSeconds(1.5f);
-		rewardsInfo.SetActive(false);
-		tickInfo.SetActive(true);
+		if (rewardsInfo != null) {
+			rewardsInfo.SetActive(false);
+		}
+		if (tickInfo != null) {
+			tickInfo.SetActive(true);
+		}
 		DialogManager.Instance.showMessage("Thanks!", "We appreciate your support!\nHere's [FFC21F]" + voltsRewarded + " Coins[-] for your effort!");
 		
 		

@@ -13,7 +13,7 @@ public class FtueFinger : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		animateTutorialArrow(this.gameObject.transform.localPosition, Orientation.UP);
+		animateTutorialArrow(this.gameObject.transform.localPosition, this.orientation);
 	}
 	
 	// Update is called once per frame

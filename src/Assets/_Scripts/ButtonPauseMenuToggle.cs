@@ -17,7 +17,7 @@ public class ButtonPauseMenuToggle : MonoBehaviour {
 	}
 	
 	public void OnClick() {
-		if(gameManager.isTutorial){
+		if(gameManager != null && gameManager.isTutorial){
 			return;
 		}
 		if(!isRestartGameOnClick){

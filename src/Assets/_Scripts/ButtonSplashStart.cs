@@ -42,7 +42,11 @@ public class ButtonSplashStart : ButtonGoToScene {
 		PlayerDataManager pdm = PlayerDataManager.Instance;
 
 		pdm.playerData.googleId = param;
-		pdm.playerData.accountNickname = PlayGameServices.getLocalPlayerInfo().name;
+		GPGPlayerInfo playerInfo = PlayGameServices.getLocalPlayerInfo();
+		if (playerInfo != null)
+		{
+			pdm.playerData.accountNickname = playerInfo.name;
+		}
 		pdm.savePlayerData();
 
 		MeldaVo.Log(" SplashStart.authenticationSucceededEvent. User's G+ Id is: " + param);

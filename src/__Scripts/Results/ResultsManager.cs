@@ -952,6 +952,7 @@ public class ResultsManager : MonoBehaviour {
 			checkAchievements();
 		}else {
 			pdm.playerData.achievementLifetimeGames ++;
+			pdm.savePlayerData();
 		}
 	}
 

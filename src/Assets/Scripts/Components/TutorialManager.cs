@@ -182,12 +182,12 @@ public class TutorialManager : MonoBehaviour {
         pos.z = tutorialPointerZIndex;
         Vector3 pt1 = pos;
         Vector3 pt2 = pos - new Vector3(0, 20, 0);
-        if (tutorialArrowSequence != null) {
-            tutorialArrowSequence.Kill();
+        if (tutorialFingerSequence != null) {
+            tutorialFingerSequence.Kill();
         }
-        tutorialArrowSequence = MojoTweenHelper.createSequenceEbbingTwoPoints(tutorialFingerObj, pt2, pt1, 0.15f, 0.15f);
+        tutorialFingerSequence = MojoTweenHelper.createSequenceEbbingTwoPoints(tutorialFingerObj, pt2, pt1, 0.15f, 0.15f);
         if (playSequence) {
-            tutorialArrowSequence.Play();
+            tutorialFingerSequence.Play();
         }
     }
 
@@ -196,12 +196,12 @@ public class TutorialManager : MonoBehaviour {
         finalPos.z = tutorialPointerZIndex;
         Vector3 pt2 = finalPos - new Vector3(0.0f, 45f, 0.0f);
         Vector3 pt1 = pt2 + new Vector3(0, 20, 0);
-        if (tutorialArrowSequence != null) {
-            tutorialArrowSequence.Kill();
+        if (tutorialFingerSequence != null) {
+            tutorialFingerSequence.Kill();
         }
-        tutorialArrowSequence = MojoTweenHelper.createSequenceEbbingTwoPoints(tutorialFingerObj, pt1, pt2, 0.15f, 0.15f);
+        tutorialFingerSequence = MojoTweenHelper.createSequenceEbbingTwoPoints(tutorialFingerObj, pt1, pt2, 0.15f, 0.15f);
         if (playSequence) {
-            tutorialArrowSequence.Play();
+            tutorialFingerSequence.Play();
         }
     }
 

@@ -8,7 +8,7 @@ public class SelectedBoosterManager : MonoBehaviour
 	public int currentCount = 0;
 	public int currentTotalCosts = 0;
 
-	public ShopItemType[] items = new ShopItemType[3] {ShopItemType.Null, ShopItemType.Null, ShopItemType.Null};
+	public ShopItemType[] items = new ShopItemType[6] {ShopItemType.Null, ShopItemType.Null, ShopItemType.Null, ShopItemType.Null, ShopItemType.Null, ShopItemType.Null};
 	
 	// Use this for initialization
 	void Start () 

@@ -41,7 +41,7 @@ public class MageLoaderGame : MonoBehaviour{
 		try{
 			MeldaVo.Log("Loading mage from: \"Mages/"+mage.atlas+"\"");
 			//Sprite Atlas
-			GameObject atlasPrefab = (GameObject)Instantiate(Resources.Load("Mages/"+mage.atlas, typeof(GameObject)));
+			GameObject atlasPrefab = (GameObject)Resources.Load("Mages/"+mage.atlas, typeof(GameObject));
 			if(atlasPrefab != null){
 				UIAtlas ntlas = atlasPrefab.GetComponent<UIAtlas>();
 				if(ntlas != null){
@@ -123,7 +123,7 @@ public class MageLoaderGame : MonoBehaviour{
 
 			if(mageAudioHappy != null){
 				for(int i = 0; i < mageAudioHappy.Count; i++){
-					Destroy(mageAudioHappy[i]);
+					Resources.UnloadAsset(mageAudioHappy[i]);
 				}
 				mageAudioHappy.Clear();
 			}
@@ -137,7 +137,7 @@ public class MageLoaderGame : MonoBehaviour{
 
 			if(mageAudioSad != null){
 				for(int i = 0; i < mageAudioSad.Count; i++){
-					Destroy(mageAudioSad[i]);
+					Resources.UnloadAsset(mageAudioSad[i]);
 				}
 				mageAudioSad.Clear();
 			}

@@ -45,7 +45,7 @@ public class DialogButtonWithForm : MonoBehaviour {
 	}
 
 	public bool isInputConforming() {
-		if(inputField[0].text.Length < 4) {
+		if(inputField[0].text.Trim().Length < 4) {
 			return false;
 		}
 		return true;

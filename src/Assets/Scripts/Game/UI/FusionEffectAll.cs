@@ -102,7 +102,7 @@ public class FusionEffectAll : MonoBehaviour
 
 	public void fadeIn(float tDelta)
 	{
-		currfadeTime += tDelta*fadeTime;
+		currfadeTime += tDelta;
 		if(currfadeTime > fadeTime)
 		{
 			currfadeTime = fadeTime;
@@ -126,7 +126,7 @@ public class FusionEffectAll : MonoBehaviour
 	
 	public void fadeOut(float tDelta)
 	{
-		currfadeTime -= tDelta*fadeTime;
+		currfadeTime -= tDelta;
 		if(currfadeTime < 0f)
 		{
 			currfadeTime = 0f;

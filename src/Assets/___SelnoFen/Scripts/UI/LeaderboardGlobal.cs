@@ -273,7 +273,7 @@ public class LeaderboardGlobal : MonoBehaviour
         if (tournamentTimeLabel != null && pdm.tempTournamentInfo != null)
         {
             TimeSpan timeSpan = pdm.tempTournamentInfo.tournamentLeft;
-            string additional_day = timeSpan.Days > 1 ? "Days" : "Day";
+            string additional_day = timeSpan.Days == 1 ? "Day" : "Days";
 
             tournamentTimeLabel.text = "[FFC21F]" + timeSpan.Days + "[-] " + additional_day + " " +
                 "[FFC21F]" + timeSpan.Hours.ToString("D2") + "[-] h " +

@@ -156,7 +156,7 @@ public class LeaderboardMyBest : MonoBehaviour
         int scoreValue = currBestScore.score;
         int comboValue = currBestScore.comboCount;
         TimeSpan ts = TimeSpan.FromSeconds(currBestScore.timePlayed);
-        string playTimeValue = ts.Minutes.ToString("D") + ":" + ts.Seconds.ToString("D2");
+        string playTimeValue = ((int)ts.TotalMinutes).ToString("D") + ":" + ts.Seconds.ToString("D2");
         string formattedRank = currentRank.ToString();
         bool isBgColored = currentRank % 2 == 0 ? true : false;
         

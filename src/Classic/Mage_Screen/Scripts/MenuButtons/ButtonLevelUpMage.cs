@@ -49,6 +49,12 @@ public class ButtonLevelUpMage : MonoBehaviour
             	prevStatus[0] = AchievementsManager.Instance.checkStatus(AchievementId.KEY_MAGE_MISTERTOFFY_LEVEL_TIER1);
             } else if (mageMenuItem.mageId == 3) {
             	prevStatus[0] = AchievementsManager.Instance.checkStatus(AchievementId.KEY_MAGE_TWIGGY_LEVEL_TIER1);            	
+            } else if (mageMenuItem.mageId == 4) {
+            	prevStatus[0] = AchievementsManager.Instance.checkStatus(AchievementId.KEY_MAGE_MILTON_LEVEL_TIER1);
+            } else if (mageMenuItem.mageId == 5) {
+            	prevStatus[0] = AchievementsManager.Instance.checkStatus(AchievementId.KEY_MAGE_COCO_LEVEL_TIER1);
+            } else if (mageMenuItem.mageId == 6) {
+            	prevStatus[0] = AchievementsManager.Instance.checkStatus(AchievementId.KEY_MAGE_ASHERA_LEVEL_TIER1);
             }
 
 						// Update level of this mage by 1

@@ -70,7 +70,10 @@ public class ButtonSettingsGPGS : MonoBehaviour {
 		PlayerDataManager pdm = PlayerDataManager.Instance;
 
 		pdm.playerData.googleId = param;
-		pdm.playerData.accountNickname = PlayGameServices.getLocalPlayerInfo().name;
+		GPGPlayerInfo playerInfo = PlayGameServices.getLocalPlayerInfo();
+		if (playerInfo != null) {
+			pdm.playerData.accountNickname = playerInfo.name;
+		}
 
 		pdm.savePlayerData();
 

@@ -30,21 +30,19 @@ public class OrbGlow : MonoBehaviour
 		if(orbSlider == null)
 			return;
 		
-		float maxAnimationTimer = Mathf.Max(maxAnimationTimerGoToActive, maxAnimationTimerGoToNeutral);
-		
 		if(orbSlider.sliderValue > 0.01f)
 		{
-			currAnimationTimer += tDelta;			
+			currAnimationTimer += tDelta/maxAnimationTimerGoToActive;			
 
-			currAnimationTimer = (currAnimationTimer > maxAnimationTimer) ? maxAnimationTimer : currAnimationTimer;
-			float normalizedLerp = currAnimationTimer/maxAnimationTimerGoToActive;
+			currAnimationTimer = (currAnimationTimer > 1f) ? 1f : currAnimationTimer;
+			float normalizedLerp = currAnimationTimer;
 			gameObject.transform.localPosition = Vector3.Lerp(neutralPos, activePos,normalizedLerp);
 		}
 		else
 		{
-			currAnimationTimer -= tDelta;
+			currAnimationTimer -= tDelta/maxAnimationTimerGoToNeutral;
 			currAnimationTimer = (currAnimationTimer < 0f) ? 0f : currAnimationTimer;
-			float normalizedLerp = currAnimationTimer/maxAnimationTimerGoToNeutral;
+			float normalizedLerp = currAnimationTimer;
 			
 			gameObject.transform.localPosition = Vector3.Lerp(neutralPos, activePos,normalizedLerp);
 		}		

@@ -38,13 +38,17 @@ public class LeaderBoardEntryMyBestScore : MonoBehaviour {
 				medalSprite.MakePixelPerfect();
 				medalSprite.gameObject.SetActive(true);
 			}
-			positionLabel.gameObject.SetActive(false);
+			if (positionLabel != null) {
+				positionLabel.gameObject.SetActive(false);
+			}
 		}
 		else {
 			if (medalSprite != null) {
 				medalSprite.gameObject.SetActive(false);
 			}
-			positionLabel.gameObject.SetActive(true);
+			if (positionLabel != null) {
+				positionLabel.gameObject.SetActive(true);
+			}
 		}
 	}
 }

@@ -48,13 +48,17 @@ public class LeaderBoardEntryPicture : MonoBehaviour {
 				medalSprite.MakePixelPerfect();
 				medalSprite.gameObject.SetActive(true);
 			}
-			positionLabel.gameObject.SetActive(false);
+			if (positionLabel != null) {
+				positionLabel.gameObject.SetActive(false);
+			}
 		}
 		else {
 			if (medalSprite != null) {
 				medalSprite.gameObject.SetActive(false);
 			}
-			positionLabel.gameObject.SetActive(true);
+			if (positionLabel != null) {
+				positionLabel.gameObject.SetActive(true);
+			}
 		}
 
 		if (mageLoader != null && mage != null) {

@@ -8,6 +8,8 @@ public class NetworkImage : MonoBehaviour {
 	public string imageURL;
 	public Texture defaultImage;
 
+	private Texture2D loadedTexture;
+
 	// Downloads the picture, no cache.
 	public void LoadImage(string url)
 	{
@@ -55,7 +57,7 @@ public class NetworkImage : MonoBehaviour {
 
 	private IEnumerator downloadImage(string url, string cacheKey)
 	{
-		WWW www = new WWW(url);
+		using WWW www = new WWW(url);
 
 		while (!www.isDone)
 		{
@@ -85,9 +87,13 @@ public class NetworkImage : MonoBehaviour {
 
 	private void showImage(byte[] data)
 	{
-		Texture2D tex = new Texture2D(2, 2);
-		tex.LoadImage(data);
-		GetComponent<UITexture>().mainTexture = tex;
+		if (loadedTexture != null)
+		{
+			Destroy(loadedTexture);
+		}
+		loadedTexture = new Texture2D(2, 2);
+		loadedTexture.LoadImage(data);
+		GetComponent<UITexture>().mainTexture = loadedTexture;
 	}
 
 	private void showDefaultImage()

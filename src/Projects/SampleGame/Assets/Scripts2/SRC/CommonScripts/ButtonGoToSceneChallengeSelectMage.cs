@@ -12,7 +12,7 @@ public class ButtonGoToSceneChallengeSelectMage : ButtonGoToScene {
 	
 	}
 	
-	public virtual void OnClick () {
+	public override void OnClick () {
 		PlayerDataManager.Instance.isChallengeModeMageSelectTrigger = true;
 		base.OnClick();
 	}

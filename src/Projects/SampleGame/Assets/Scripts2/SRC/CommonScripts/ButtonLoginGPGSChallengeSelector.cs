@@ -45,7 +45,10 @@ public class ButtonLoginGPGSChallengeSelector : MonoBehaviour {
 		PlayerDataManager p = PlayerDataManager.Instance;
 		
 		p.playerData.googleId = param;
-		p.playerData.accountNickname = PlayGameServices.getLocalPlayerInfo().name;
+		GPGPlayerInfo playerInfo = PlayGameServices.getLocalPlayerInfo();
+		if (playerInfo != null) {
+			p.playerData.accountNickname = playerInfo.name;
+		}
 		p.savePlayerData();
 		
 		if (!string.IsNullOrEmpty(p.playerData.googleId)) {

@@ -41,6 +41,10 @@ public class ChallengeEntryNode : MonoBehaviour {
 		case ChallengeState.WAITING:
 			System.DateTime endTime = challengeData.timestamp.AddHours(22);
 			System.TimeSpan timeLeft = endTime.Subtract(System.DateTime.UtcNow);
+			if (timeLeft.Ticks < 0) {
+				timerLabel.text = "Challenge Expired";
+				break;
+			}
 
 			timerLabel.text = "Expires in [FFC21F]" + timeLeft.Hours.ToString("D2") + "[-] h [FFC21F]" + timeLeft.Minutes.ToString("D2") + "[-] m [FFC21F]" + timeLeft.Seconds.ToString("D2") + "[-] s";
 			break;
