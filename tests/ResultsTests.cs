@@ -114,6 +114,7 @@ namespace MagicTemple.Tests {
 			PlayerDataManager pdm = Player();
 			EndRound(pdm, Round(3000));
 			Run("wait 4");
+			Assert.Equal(1, pdm.playerData.achievementLifetimeGames);
 			Assert.Equal(1, Saved().achievementLifetimeGames);	// counted and saved at once by results
 			pdm.playerData.achievementLifetimeGames = 2;	// not saved yet
 			Run("quit");
