@@ -6,7 +6,7 @@ namespace MagicTemple.Tests {
 		// The player's saved data as earlier scenes left it, then the scene.
 		static void Open(System.Action<PlayerData> setUp) {
 			PlayerDataManager pdm = PlayerDataManager.Instance;
-			_ = MeldaVo.Instance;
+			_ = GameHelper.Instance;
 			setUp(pdm.playerData);
 			pdm.savePlayerData();
 			Engine.LoadScene("achievements");

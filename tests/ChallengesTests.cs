@@ -38,7 +38,7 @@ namespace MagicTemple.Tests {
 			pdm.playerData.bsbId = Me;
 			pdm.savePlayerData();
 			pdm.lpChallengeLimitPerResetCycle = Var<int>.Define("Challenge Limit Per Reset Cycle", 5);
-			MeldaVo.Instance.getNotification();
+			GameHelper.Instance.getNotification();
 			PluginHandler.Instance.DelayedStart(null);
 		}
 

@@ -10,7 +10,7 @@ namespace MagicTemple.Tests {
 	public class UpgradesTests : GameTest {
 		static readonly string[] Boosters = { "TimeBooster", "GemBooster", "ComboBooster", "HeadStart", "FinalSurge", "TemplesBlessing" };
 
-		// What splash leaves behind (its Leanplum prices, the MeldaVo that handles the back key), the player's coins, then the scene.
+		// What splash leaves behind (its Leanplum prices, the GameHelper that handles the back key), the player's coins, then the scene.
 		static PlayerDataManager Open(string scene, int coins, bool allBoostersUnlocked = false) {
 			PlayerDataManager pdm = PlayerDataManager.Instance;
 			pdm.lpBoosterPricingTime = Var<int>.Define("Price - Time Booster", 800);
@@ -19,7 +19,7 @@ namespace MagicTemple.Tests {
 			pdm.lpBoosterPricingHeadstart = Var<int>.Define("Price - Head Start Booster", 800);
 			pdm.lpBoosterPricingFinalSurge = Var<int>.Define("Price - Final Surge Booster", 500);
 			pdm.lpBoosterPricingTemplesBlessing = Var<int>.Define("Price - Temple's Blessing Booster", 500);
-			_ = MeldaVo.Instance;
+			_ = GameHelper.Instance;
 			pdm.playerData.coins = coins;
 			if (allBoostersUnlocked) {
 				PlayerData data = pdm.playerData;

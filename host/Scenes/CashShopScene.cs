@@ -4,7 +4,7 @@ using UnityEngine;
 namespace Host {
 	// cashshop: the coin shop. Five products in a paged scroll view (CashShopItemArray asks billing for their prices),
 	// the arrows that flick its pages, the free-coins panel (like, follow, review, Talk Time Rewards), the wallet and
-	// the Modal anchor. The back key (MeldaVo) leads to "upgrades".
+	// the Modal anchor. The back key (GameHelper) leads to "upgrades".
 	static class CashShopScene {
 		// One product a page: the arrows move the scroll view by this much.
 		public const float PageWidth = 300f;

@@ -155,7 +155,7 @@ public class ClassicGame : MonoBehaviour
 			// tapjoy tempIsTapjoyEngagementPoint3
 			if (pdm.playerData.ftueTracker <= 0)
 			{
-				MeldaVo.Log("%%%%%%%%%%%%: Tapjoy PPE Engagment ALL POINTS ENABLED");
+				GameHelper.Log("%%%%%%%%%%%%: Tapjoy PPE Engagment ALL POINTS ENABLED");
 
 				pdm.tempIsTapjoyEngagementPoint1 = true;
 				pdm.tempIsTapjoyEngagementPoint2 = true;
@@ -462,7 +462,7 @@ public class ClassicGame : MonoBehaviour
 
 	public void showGameOverExplosionEffect()
 	{
-		GameObject obj = MeldaVo.Instance.createGameObjectPrefab (PrefabPath + "/EndGameExplosion", grid.transform);
+		GameObject obj = GameHelper.Instance.createGameObjectPrefab (PrefabPath + "/EndGameExplosion", grid.transform);
 		obj.transform.localScale = Vector3.one;
 		obj.transform.localPosition = new Vector3 (0, 0, -2);
 
@@ -564,7 +564,7 @@ public class ClassicGame : MonoBehaviour
 		pdm.tempGameStats = gameStats;
 
 		HOTween.Kill ();
-		MeldaVo.Log ("!!!!!!!!!!!!!!!!!!!DESTROYED ALL HOTWEENS.!!!!!!!!!!!!!!!!");
+		GameHelper.Log ("!!!!!!!!!!!!!!!!!!!DESTROYED ALL HOTWEENS.!!!!!!!!!!!!!!!!");
 		
 		PositionSwapData positionSwapData = PositionSwap.showPositionSwap(gameStats.score);
 
@@ -681,7 +681,7 @@ public class ClassicGame : MonoBehaviour
 			path = "Tile_Red_" + tileValue;
 		}
 		
-		GameObject newBlock = MeldaVo.Instance.createGameObjectFromPool(path, gridNodes[gridID]);
+		GameObject newBlock = GameHelper.Instance.createGameObjectFromPool(path, gridNodes[gridID]);
 		newBlock.transform.localPosition += new Vector3(0, 0, zOrderTile);
 		newBlock.transform.localScale = Vector3.one;
 		newBlock.transform.localRotation = Quaternion.identity;
@@ -976,11 +976,11 @@ public class ClassicGame : MonoBehaviour
 		if (gameStats.starOrbTimer[Tile.TileColor.Green] > 0)
 		{
 			time = 1f; // while the green essence is active, the frame uses a fixed duration
-			timer = MeldaVo.Instance.createGameObjectFromPool("FrameGreen", gridNodes[gridID].parent);
+			timer = GameHelper.Instance.createGameObjectFromPool("FrameGreen", gridNodes[gridID].parent);
 		}
 		else
 		{
-			timer = MeldaVo.Instance.createGameObjectFromPool("Frame", gridNodes[gridID].parent);
+			timer = GameHelper.Instance.createGameObjectFromPool("Frame", gridNodes[gridID].parent);
 		}
 
 		timer.transform.localPosition += new Vector3(0, 0, zOrderFrame);
@@ -1180,7 +1180,7 @@ public class ClassicGame : MonoBehaviour
 					{
 						AudioManager.playOneShot(audioBank.starEffectAll);
 					}
-	                GameObject fusionEffectRed = MeldaVo.Instance.createGameObjectFromPool("FusionEffect_StarRed", gridNodes[tileID]);
+	                GameObject fusionEffectRed = GameHelper.Instance.createGameObjectFromPool("FusionEffect_StarRed", gridNodes[tileID]);
 	                fusionEffectRed.transform.localPosition = new Vector3(0, 0, -0.1f);
 					break;
 				case Tile.TileColor.Green:
@@ -1192,7 +1192,7 @@ public class ClassicGame : MonoBehaviour
 					{
 						AudioManager.playOneShot(audioBank.starEffectAll);
 					}
-	                GameObject fusionEffectGreen = MeldaVo.Instance.createGameObjectFromPool("FusionEffect_StarGreen", gridNodes[tileID]);
+	                GameObject fusionEffectGreen = GameHelper.Instance.createGameObjectFromPool("FusionEffect_StarGreen", gridNodes[tileID]);
 	                fusionEffectGreen.transform.localPosition = new Vector3(0, 0, -0.1f);
 					break;
 				case Tile.TileColor.Blue:
@@ -1204,7 +1204,7 @@ public class ClassicGame : MonoBehaviour
 					{
 						AudioManager.playOneShot(audioBank.starEffectAll);
 					}
-	                GameObject fusionEffectBlue = MeldaVo.Instance.createGameObjectFromPool("FusionEffect_StarBlue", gridNodes[tileID]);
+	                GameObject fusionEffectBlue = GameHelper.Instance.createGameObjectFromPool("FusionEffect_StarBlue", gridNodes[tileID]);
 	                fusionEffectBlue.transform.localPosition = new Vector3(0, 0, -0.1f);
 					break;
 			}
@@ -1217,17 +1217,17 @@ public class ClassicGame : MonoBehaviour
 		{
 			case (Tile.TileColor.Red):
 				AudioManager.playOneShot(audioBank.finalBlast);
-                GameObject fusionEffectRed = MeldaVo.Instance.createGameObjectFromPool("FusionEffect_StarRed", gridNodes[tileID]);
+                GameObject fusionEffectRed = GameHelper.Instance.createGameObjectFromPool("FusionEffect_StarRed", gridNodes[tileID]);
                 fusionEffectRed.transform.localPosition = new Vector3(0, 0, -0.1f);
 				break;
 			case Tile.TileColor.Green:
 				AudioManager.playOneShot(audioBank.finalBlast);
-                GameObject fusionEffectGreen = MeldaVo.Instance.createGameObjectFromPool("FusionEffect_StarGreen", gridNodes[tileID]);
+                GameObject fusionEffectGreen = GameHelper.Instance.createGameObjectFromPool("FusionEffect_StarGreen", gridNodes[tileID]);
                 fusionEffectGreen.transform.localPosition = new Vector3(0, 0, -0.1f);
 				break;
 			case Tile.TileColor.Blue:
 				AudioManager.playOneShot(audioBank.finalBlast);
-                GameObject fusionEffectBlue = MeldaVo.Instance.createGameObjectFromPool("FusionEffect_StarBlue", gridNodes[tileID]);
+                GameObject fusionEffectBlue = GameHelper.Instance.createGameObjectFromPool("FusionEffect_StarBlue", gridNodes[tileID]);
                 fusionEffectBlue.transform.localPosition = new Vector3(0, 0, -0.1f);
 				break;
 		}
@@ -1256,32 +1256,32 @@ public class ClassicGame : MonoBehaviour
 		if (comboCount < GameSettings.comboEffectTier1)
 		{
 			//Normal
-			MeldaVo.Instance.createGameObjectFromPool("FusionEffect_Normal", gridNodes[tileID]);
+			GameHelper.Instance.createGameObjectFromPool("FusionEffect_Normal", gridNodes[tileID]);
 		}
 		else if (comboCount >= GameSettings.comboEffectTier1
 		         && comboCount < GameSettings.comboEffectTier2)
 		{
-			MeldaVo.Instance.createGameObjectFromPool("FusionEffect_Combo_1", gridNodes[tileID]);
+			GameHelper.Instance.createGameObjectFromPool("FusionEffect_Combo_1", gridNodes[tileID]);
 			mainCameraAnimation.Play("cam_jitter_combo_0");
 			uiCameraAnimation.Play("uicam_jitter_combo_0");
 		}
 		else if (comboCount >= GameSettings.comboEffectTier2
 		         && comboCount < GameSettings.comboEffectTier3)
 		{
-			MeldaVo.Instance.createGameObjectFromPool("FusionEffect_Combo_2", gridNodes[tileID]);
+			GameHelper.Instance.createGameObjectFromPool("FusionEffect_Combo_2", gridNodes[tileID]);
 			mainCameraAnimation.Play("cam_jitter_combo_1");
 			uiCameraAnimation.Play("uicam_jitter_combo_1");
 		}
 		else if (comboCount >= GameSettings.comboEffectTier3
 		         && comboCount < GameSettings.comboEffectTier4)
 		{
-			MeldaVo.Instance.createGameObjectFromPool("FusionEffect_Combo_3", gridNodes[tileID]);
+			GameHelper.Instance.createGameObjectFromPool("FusionEffect_Combo_3", gridNodes[tileID]);
 			mainCameraAnimation.Play("cam_jitter_combo_2");
 			uiCameraAnimation.Play("uicam_jitter_combo_2");
 		}
 		else if (comboCount >= GameSettings.comboEffectTier4)
 		{
-			MeldaVo.Instance.createGameObjectFromPool("FusionEffect_Combo_4", gridNodes[tileID]);
+			GameHelper.Instance.createGameObjectFromPool("FusionEffect_Combo_4", gridNodes[tileID]);
 			mainCameraAnimation.Play("cam_jitter_combo_3");
 			uiCameraAnimation.Play("uicam_jitter_combo_3");
 		}
@@ -1637,7 +1637,7 @@ public class ClassicGame : MonoBehaviour
 			
 			if (clip == null)
 			{
-				MeldaVo.Log("    In Game Audio: Happy clip is null");
+				GameHelper.Log("    In Game Audio: Happy clip is null");
 			}
 			
 			AudioManager.playOneShot(clip);
@@ -1676,7 +1676,7 @@ public class ClassicGame : MonoBehaviour
 			doFusionEffect(tileId2, tileColor);
 		}
 
-		MeldaVo.Instance.showFloatyScore(tile2.gameObject.transform, uiMainAnchor.transform, scoreEarned, Color.white);
+		GameHelper.Instance.showFloatyScore(tile2.gameObject.transform, uiMainAnchor.transform, scoreEarned, Color.white);
 
 
 		createTileRegenerationTimer(tileId1, GameSettings.TileRegenerationTime, onAnimationCompleteTileRegeneration);
@@ -1736,7 +1736,7 @@ public class ClassicGame : MonoBehaviour
 			
 			if (clip == null)
 			{
-				MeldaVo.Log("    In Game Audio: Sad clip is null");
+				GameHelper.Log("    In Game Audio: Sad clip is null");
 			}
 			
 			AudioManager.playOneShot(clip);
@@ -2066,11 +2066,11 @@ public class ClassicGame : MonoBehaviour
 
 	private void logToDebugConsole(string str)
 	{
-		MeldaVo.Log(str);
+		GameHelper.Log(str);
 
         if (debugConsoleTable.gameObject.activeInHierarchy)
         {
-            GameObject newData = MeldaVo.Instance.createGameObjectPrefab(PrefabPath + "/DebugConsoleLine",
+            GameObject newData = GameHelper.Instance.createGameObjectPrefab(PrefabPath + "/DebugConsoleLine",
 	            debugConsoleTable.gameObject.transform);
             newData.name = debugLogId.ToString();
             newData.transform.localScale = Vector3.one;

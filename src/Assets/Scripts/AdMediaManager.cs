@@ -84,28 +84,28 @@ public class AdMediaManager : MonoBehaviour
 	}
 
 	void onChartBoostFailToLoadInterstitialEvent(CBLocation location) {
-		MeldaVo.Log("ChartBoost didFailToLoadInterstitialEvent: " + location.ToString());
+		GameHelper.Log("ChartBoost didFailToLoadInterstitialEvent: " + location.ToString());
 	}
 
 	void onChartBoostCacheInterstitialEvent(CBLocation location) {
-		MeldaVo.Log("ChartBoost didCacheInterstitialEvent: " + location);
+		GameHelper.Log("ChartBoost didCacheInterstitialEvent: " + location);
 	}
 
 	void onChartBoostFinishInterstitialEvent(string reason) {
 	}
 
 	void onChartBoostFailToLoadMoreAppsEvent() {
-		MeldaVo.Log("ChartBoost didFailToLoadMoreAppsEvent");
+		GameHelper.Log("ChartBoost didFailToLoadMoreAppsEvent");
 		isChartBoostMoreAppsLoaded = false;
 	}
 
 	void onChartBoostCacheMoreAppsEvent() {
-		MeldaVo.Log("ChartBoost didCacheMoreAppsEvent");
+		GameHelper.Log("ChartBoost didCacheMoreAppsEvent");
 		isChartBoostMoreAppsLoaded = true;
 	}
 
 	void onChartBoostFinishMoreAppsEvent(string param) {
-		MeldaVo.Log("ChartBoost didFinishMoreAppsEvent: " + param);
+		GameHelper.Log("ChartBoost didFinishMoreAppsEvent: " + param);
 	}
 
 

@@ -100,7 +100,7 @@ public class ButtonRewardsOpenPage : ButtonOpenURL {
 
 	public override void OnClick() {
 		if (pageType == PageType.TalkTimeRewards) {
-			MeldaVo.Instance.openTinyMogulOfferwall();
+			GameHelper.Instance.openTinyMogulOfferwall();
 		}
 		else if (getActionFlagValue() == 0) {
 			base.OnClick();
@@ -137,7 +137,7 @@ public class ButtonRewardsOpenPage : ButtonOpenURL {
 				}
 			}
 		} catch (System.NullReferenceException) {
-			MeldaVo.LogError("Top Bar Volts Label not found.");
+			GameHelper.LogError("Top Bar Volts Label not found.");
 		}
 	}
 }

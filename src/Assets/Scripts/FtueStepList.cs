@@ -22,13 +22,13 @@ public class FtueStepList : MonoBehaviour {
 		currentStep++;
 		if(currentStep < ftueStep.Length) {
 			showStep(currentStep);
-			MeldaVo.Log("Current Step: " + currentStep + " / " + ftueStep.Length);
+			GameHelper.Log("Current Step: " + currentStep + " / " + ftueStep.Length);
 		}
 		else {
 			Destroy(this.gameObject);
 			PlayerDataManager.Instance.playerData.ftueTracker++;
 			PlayerDataManager.Instance.savePlayerData();
-			MeldaVo.Log("FTUE Flow Over, Player's ftuetracker is now: " + PlayerDataManager.Instance.playerData.ftueTracker);
+			GameHelper.Log("FTUE Flow Over, Player's ftuetracker is now: " + PlayerDataManager.Instance.playerData.ftueTracker);
 		}
 	}
 	

@@ -56,16 +56,16 @@ public class RankingsManager : MonoBehaviour
 	{
 		PlayerDataManager pm = PlayerDataManager.Instance;
 		
-		if (MeldaVo.Instance.checkToShowTournamentRewardInfoModal())
+		if (GameHelper.Instance.checkToShowTournamentRewardInfoModal())
 		{
 			DialogManager.Instance.showMessage("Tournament Rewards", pm.lpTournamentRewardClaimInfoString.Value);
 		}
 		
 		// -----
 		
-		MeldaVo.Log("ClientVer: " + pm.playerData.clientVersion + " | AppVer: " + 10f);
+		GameHelper.Log("ClientVer: " + pm.playerData.clientVersion + " | AppVer: " + 10f);
 		
-		if (MeldaVo.isNewerVersion())
+		if (GameHelper.isNewerVersion())
 		{
 			DialogManager.Instance.showCoinsAward("Thanks for updating!", "Thanks for updating Magic Temple!\n\nHere's [F7B346]" + 1000 + " Coins[-] for you!");
 			

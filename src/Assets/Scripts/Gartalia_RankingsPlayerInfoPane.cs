@@ -51,7 +51,7 @@ public class RankingsPlayerInfoPane : MonoBehaviour
 	
 	public GameObject createEntry(GPGScore bPlayer)
 	{
-		GameObject g = MeldaVo.Instance.createGameObjectFromPool("LeaderBoardEntryPictureLarge", gameObject.transform);
+		GameObject g = GameHelper.Instance.createGameObjectFromPool("LeaderBoardEntryPictureLarge", gameObject.transform);
 		g.transform.localScale = Vector3.one;
 		
 		LeaderBoardEntryPicture lEntry = g.GetComponent<LeaderBoardEntryPicture>();

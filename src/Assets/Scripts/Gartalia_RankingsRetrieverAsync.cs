@@ -102,7 +102,7 @@ public class RankingsRetrieverAsync : MonoBehaviour
 		{
 			friendRankingStatus = RankInfoStatus.NOT_LOGGED_IN;
 			
-			MeldaVo.Log("Async load friends rankings: NOT_LOGGED_IN");
+			GameHelper.Log("Async load friends rankings: NOT_LOGGED_IN");
 			
 			return false;
 		}
@@ -121,13 +121,13 @@ public class RankingsRetrieverAsync : MonoBehaviour
 			else
 			{
 				friendRankingStatus = RankInfoStatus.UNKNOWN_ERROR;
-				MeldaVo.Log("Async load friends rankings: UNKNOWN_ERROR");
+				GameHelper.Log("Async load friends rankings: UNKNOWN_ERROR");
 			}
 		}
 		else
 		{
 			friendRankingStatus = RankInfoStatus.NO_CONNECTION;
-			MeldaVo.Log("Async load friends rankings: NO_CONNECTION");
+			GameHelper.Log("Async load friends rankings: NO_CONNECTION");
 		}
 	}
 	
@@ -171,18 +171,18 @@ public class RankingsRetrieverAsync : MonoBehaviour
 			
 			isFriendsRankingsRetrieved = true;
 			
-			MeldaVo.Log("Async load friends rankings: RETRIEVED");
+			GameHelper.Log("Async load friends rankings: RETRIEVED");
 		}
 		else
 		{
 			friendRankingStatus = RankInfoStatus.UNKNOWN_ERROR;
-			MeldaVo.Log("Async load friends rankings: UNKNOWN_ERROR");
+			GameHelper.Log("Async load friends rankings: UNKNOWN_ERROR");
 		}
 	}
 	
 	public void onGetFriendsRankingsFailed(string leaderboardId, string error)
 	{
 		friendRankingStatus = RankInfoStatus.UNKNOWN_ERROR;
-		MeldaVo.Log("Async load friends rankings: UNKNOWN_ERROR");
+		GameHelper.Log("Async load friends rankings: UNKNOWN_ERROR");
 	}
 }

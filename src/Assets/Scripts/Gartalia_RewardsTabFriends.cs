@@ -136,7 +136,7 @@ public class LeaderboardFriends : MonoBehaviour
 		}
 		catch (MissingReferenceException e)
 		{
-			MeldaVo.LogError("Leaderboard already deleted/closed.");
+			GameHelper.LogError("Leaderboard already deleted/closed.");
 		}
 	}
 	
@@ -296,7 +296,7 @@ public class LeaderboardFriends : MonoBehaviour
 			// region for looping the GPG Scores Returning List
 			for (int i = 0; i < userList.Count; i++)
 			{
-				MeldaVo.Log(" ========== Creating lEntry: (Rank - " + userList[i].formattedRank + ") Name: " + userList[i].displayName + " / Score: " + userList[i].formattedScore + " / Pic: " + userList[i].avatarUrl + " / PicHigh: " + userList[i].avatarUrlHiRes);
+				GameHelper.Log(" ========== Creating lEntry: (Rank - " + userList[i].formattedRank + ") Name: " + userList[i].displayName + " / Score: " + userList[i].formattedScore + " / Pic: " + userList[i].avatarUrl + " / PicHigh: " + userList[i].avatarUrlHiRes);
 						
 				createSingleBoardEntry(userList[i]);
 				
@@ -343,7 +343,7 @@ public class LeaderboardFriends : MonoBehaviour
 		friendActiveBonusNode.SetActive(false);
 		toggleMessage(false, "Error loading leaderboard data.\nTry again later.");
 		
-		MeldaVo.Log("Error loading leaderboard data. Error: " + error);
+		GameHelper.Log("Error loading leaderboard data. Error: " + error);
 	}
 
 	private void updateFriendsActiveBonusInfoBar()
@@ -357,16 +357,16 @@ public class LeaderboardFriends : MonoBehaviour
 		}
 
 		activeFriendCount = PlayerDataManager.Instance.tempCurrentActiveFriends.Count;
-		friendActiveBonusPercentage = MeldaVo.getFriendActiveBonusPercentage(activeFriendCount);
+		friendActiveBonusPercentage = GameHelper.getFriendActiveBonusPercentage(activeFriendCount);
 
 		// Fetch in-game string from Leanplum
 		string infoString = PlayerDataManager.Instance.lpFriendActiveBonusRankingsInfoString.Value;
-		infoString = MeldaVo.replaceStringVarsWithValues(infoString, "<h>", "[F7B346]");
-		infoString = MeldaVo.replaceStringVarsWithValues(infoString, "</h>", "[-]");
-		infoString = MeldaVo.replaceStringVarsWithValues(infoString, "<n>", "\n");
-		infoString = MeldaVo.replaceStringVarsWithValues(infoString, "<percentage_val>", friendActiveBonusPercentage.ToString());
-		infoString = MeldaVo.replaceStringVarsWithValues(infoString, "<friendcount>", activeFriendCount.ToString());
-		infoString = MeldaVo.replaceStringVarsWithValues(infoString, "<maxfriendcount>", 5.ToString());
+		infoString = GameHelper.replaceStringVarsWithValues(infoString, "<h>", "[F7B346]");
+		infoString = GameHelper.replaceStringVarsWithValues(infoString, "</h>", "[-]");
+		infoString = GameHelper.replaceStringVarsWithValues(infoString, "<n>", "\n");
+		infoString = GameHelper.replaceStringVarsWithValues(infoString, "<percentage_val>", friendActiveBonusPercentage.ToString());
+		infoString = GameHelper.replaceStringVarsWithValues(infoString, "<friendcount>", activeFriendCount.ToString());
+		infoString = GameHelper.replaceStringVarsWithValues(infoString, "<maxfriendcount>", 5.ToString());
 
 		friendActiveBonusLabel1.text = infoString;
 	}
@@ -382,11 +382,11 @@ public class LeaderboardFriends : MonoBehaviour
 		// Only create pictures for those within the limit
 		if (bPlayer.rank <= profilePictureLimit)
 		{
-			g = MeldaVo.Instance.createGameObjectFromPool(entryNodePrefabWithPicture, grid.gameObject.transform);
+			g = GameHelper.Instance.createGameObjectFromPool(entryNodePrefabWithPicture, grid.gameObject.transform);
 		}
 		else
 		{
-			g = MeldaVo.Instance.createGameObjectFromPool(entryNodePrefabTextOnly, grid.gameObject.transform);
+			g = GameHelper.Instance.createGameObjectFromPool(entryNodePrefabTextOnly, grid.gameObject.transform);
 		}
 		
 		g.transform.localScale = Vector3.one;

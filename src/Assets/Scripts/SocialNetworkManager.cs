@@ -97,11 +97,11 @@ public class SocialNetworkManager : MonoBehaviour {
     {
         if (response == null)
         {
-            MeldaVo.Log("RemoteSetPlayerComplete: FAILED (Code: " + statusCode + ", Mesg: " + errorMsg + ")");
+            GameHelper.Log("RemoteSetPlayerComplete: FAILED (Code: " + statusCode + ", Mesg: " + errorMsg + ")");
         }
         else
         {
-            MeldaVo.Log("RemoteSetPlayerComplete: " + response.success + "(Code: " + statusCode + ", Mesg: " + errorMsg + ")");
+            GameHelper.Log("RemoteSetPlayerComplete: " + response.success + "(Code: " + statusCode + ", Mesg: " + errorMsg + ")");
         }
     }
 

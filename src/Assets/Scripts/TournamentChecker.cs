@@ -93,7 +93,7 @@ public class TournamentChecker : MonoBehaviour {
             }
             #endregion
 
-            MeldaVo.Log("TourResult: " + tournamentInfo.tournamentId + ", Start: " + tournamentInfo.tournamentStart.ToString() + "End: " + tournamentInfo.tournamentEnd.ToString() + ", Left: " + tournamentInfo.tournamentLeft.ToString());
+            GameHelper.Log("TourResult: " + tournamentInfo.tournamentId + ", Start: " + tournamentInfo.tournamentStart.ToString() + "End: " + tournamentInfo.tournamentEnd.ToString() + ", Left: " + tournamentInfo.tournamentLeft.ToString());
 
             if (this.retrieveRankingsAsync)
             {

@@ -49,7 +49,7 @@ public class ButtonSplashStart : ButtonGoToScene {
 		}
 		pdm.savePlayerData();
 
-		MeldaVo.Log(" SplashStart.authenticationSucceededEvent. User's G+ Id is: " + param);
+		GameHelper.Log(" SplashStart.authenticationSucceededEvent. User's G+ Id is: " + param);
 
 		if (!string.IsNullOrEmpty(pdm.playerData.googleId) && PluginHandler.Instance.isLoggedIn)
 		{
@@ -62,7 +62,7 @@ public class ButtonSplashStart : ButtonGoToScene {
 
 	private void authenticationFailedEvent(string error)
 	{
-		MeldaVo.LogError("GPGS Login Error: "+error);
+		GameHelper.LogError("GPGS Login Error: "+error);
 		base.OnClick();
 	}
 }

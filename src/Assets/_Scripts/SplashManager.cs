@@ -37,12 +37,12 @@ public class SplashManager : MonoBehaviour {
 		
 		//Running all this time-sensitive code here instead of OnApplicationQuit
 		//because Unity calls OnApplicationQuit illogically/too frequently.
-		MeldaVo.Instance.Update();
-		MeldaVo.Instance.updateUniqueSessionsByDay(-1);
-		MeldaVo.Instance.checkLongAbsenceReturnee();
-		MeldaVo.Instance.updateBSBLogStats();
+		GameHelper.Instance.Update();
+		GameHelper.Instance.updateUniqueSessionsByDay(-1);
+		GameHelper.Instance.checkLongAbsenceReturnee();
+		GameHelper.Instance.updateBSBLogStats();
 
-		MeldaVo.Instance.getNotification();
+		GameHelper.Instance.getNotification();
 		pdm.playerData.totalLifeTimePlaySession++;
 		pdm.savePlayerData();
 
@@ -161,7 +161,7 @@ public class SplashManager : MonoBehaviour {
 				Leanplum.SetAppIdForProductionMode("YOUR_LEANPLUM_APP_ID", "YOUR_LEANPLUM_PRODUCTION_KEY");
 			}
 			
-			MeldaVo.Log("Leanplum: Starting");
+			GameHelper.Log("Leanplum: Starting");
 
 			Leanplum.Start();
 		}else{
@@ -170,7 +170,7 @@ public class SplashManager : MonoBehaviour {
 	}
 
 	private void onLeanplumStarted(bool isSuccess){
-		MeldaVo.Instance.getUserCountry(null);
+		GameHelper.Instance.getUserCountry(null);
 
 		autoBSBLogin();
 	}

@@ -48,7 +48,7 @@ public class TtrRewardsManager : MonoBehaviour {
 	//Looks for opportunities to grant TTR rewards due to game triggers
 	public void checkTtrRewards()
 	{
-		if(!MeldaVo.Instance.isUserFromIndia()) {
+		if(!GameHelper.Instance.isUserFromIndia()) {
 			return;
 		}
 		if(!pdm.lpShowTTR.Value){
@@ -98,7 +98,7 @@ public class TtrRewardsManager : MonoBehaviour {
 			}
 			msg+="===================== Mage 6 : "+mageStatus+"\n";
 			
-			MeldaVo.Log(msg);
+			GameHelper.Log(msg);
 			
 			if(engagementToTrigger > 0){
 				DialogManager.Instance.showMessageDualButtonsTTRHint("Do you know?",
@@ -191,7 +191,7 @@ public class TtrRewardsManager : MonoBehaviour {
 	private void onClaimOfferModalClicked(int buttonIndex, string buttonText) {
 		
 		if(buttonIndex== 1){
-			MeldaVo.Instance.openTinyMogulOfferwall();
+			GameHelper.Instance.openTinyMogulOfferwall();
 		}
 	}
 }

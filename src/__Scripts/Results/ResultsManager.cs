@@ -103,7 +103,7 @@ public class ResultsManager : MonoBehaviour {
         if (response != null)
             msg += " RemoteMsg: " + response.success;
 
-        MeldaVo.Log(msg);
+        GameHelper.Log(msg);
     }
 
 	void Start(){
@@ -181,8 +181,8 @@ public class ResultsManager : MonoBehaviour {
 		int baseCoinRewarded = coinsToCredit;
 		
 		//FAB earned
-        MeldaVo.Log("-->FAB Amount: " + friendsActiveBonusPercent);
-		MeldaVo.Log("-->Normal Figures: Score:" + gameStats.score + ", BaseVolts:" + baseCoinRewarded);		
+        GameHelper.Log("-->FAB Amount: " + friendsActiveBonusPercent);
+		GameHelper.Log("-->Normal Figures: Score:" + gameStats.score + ", BaseVolts:" + baseCoinRewarded);		
 		
 		fabBonusCoins = 0;
 		if (friendsActiveBonusPercent > 1.0f) {
@@ -193,7 +193,7 @@ public class ResultsManager : MonoBehaviour {
 			fabBonusCoins = Mathf.CeilToInt(baseCoinRewarded * (friendsActiveBonusPercent - 1.0f));
 		}
 
-        MeldaVo.Log("-->FAB Adjusted Figures: FabAdjustedScore:" + gameStats.score + ", FabBonusCoins:" + fabBonusCoins);
+        GameHelper.Log("-->FAB Adjusted Figures: FabAdjustedScore:" + gameStats.score + ", FabBonusCoins:" + fabBonusCoins);
 		
 		//Boosters Earned
 		int boosterMultiplier = 0;
@@ -262,7 +262,7 @@ public class ResultsManager : MonoBehaviour {
 		checkBestLocalScores();
         
 		pdm.savePlayerData();
-        MeldaVo.Instance.updateBSBLogStats();
+        GameHelper.Instance.updateBSBLogStats();
 	}
 
 	IEnumerator displayFtueMageUnlock() {
@@ -335,7 +335,7 @@ public class ResultsManager : MonoBehaviour {
 		float fab = 0.0f;
 		if (pdm.tempCurrentActiveFriends != null) {
             friendsActiveBonusLabel1.text = pdm.tempCurrentActiveFriends.Count + "/" + 5;
-            friendsActiveBonusLabel2.text = "Score & Coin Bonus +" + MeldaVo.getFriendActiveBonusPercentage(pdm.tempCurrentActiveFriends.Count) + "%";
+            friendsActiveBonusLabel2.text = "Score & Coin Bonus +" + GameHelper.getFriendActiveBonusPercentage(pdm.tempCurrentActiveFriends.Count) + "%";
 
 			for (int i = 0; i < pdm.tempCurrentActiveFriends.Count; i ++) {
 				if (i >= 5) {
@@ -347,7 +347,7 @@ public class ResultsManager : MonoBehaviour {
 				}
 			}
 
-			fab = 1.0f + (MeldaVo.getFriendActiveBonusPercentage(pdm.tempCurrentActiveFriends.Count) / 100.0f);
+			fab = 1.0f + (GameHelper.getFriendActiveBonusPercentage(pdm.tempCurrentActiveFriends.Count) / 100.0f);
 		}else {
 			friendsActiveBonusLabel2.text = "You've no active friends. Invite them to play!";
 		}
@@ -798,7 +798,7 @@ public class ResultsManager : MonoBehaviour {
 		//Submit Mage Leaderboards
 		if (pdm.tempSelectedMage != null) {
 			if (!String.IsNullOrEmpty(pdm.tempSelectedMage.leaderboardIdGPGS)) {
-				MeldaVo.Instance.updateBSBScore(pdm.tempSelectedMage.mageName.ToString(), gameStats.score);
+				GameHelper.Instance.updateBSBScore(pdm.tempSelectedMage.mageName.ToString(), gameStats.score);
 				PlayGameServices.submitScore(pdm.tempSelectedMage.leaderboardIdGPGS, gameStats.score);
 			}
 		}
@@ -1150,7 +1150,7 @@ public class ResultsManager : MonoBehaviour {
 		coinBurst.Play();
 
 		for (int i = 0; i < 10; i ++) {
-			GameObject coinObj = MeldaVo.Instance.createGameObjectPrefab("Prefabs/Classic/PartCoin", coinTrailSourceAnchor.transform);
+			GameObject coinObj = GameHelper.Instance.createGameObjectPrefab("Prefabs/Classic/PartCoin", coinTrailSourceAnchor.transform);
 			
 			if (coinObj != null) {
 				coinObj.transform.localScale = Vector3.one;
@@ -1197,7 +1197,7 @@ public class ResultsManager : MonoBehaviour {
 	}
 
 	private GameObject createCoinTrail(GameObject targetDest, Transform parentNode) {
-		GameObject coinObj = MeldaVo.Instance.createGameObjectPrefab("Prefabs/Classic/PartCoin", parentNode);
+		GameObject coinObj = GameHelper.Instance.createGameObjectPrefab("Prefabs/Classic/PartCoin", parentNode);
 		
 		if (coinObj != null) {
 			coinObj.transform.localScale = Vector3.one;

@@ -74,7 +74,7 @@ public class ScoreoidManager : MonoBehaviour {
 		}
 		catch(FormatException e)
 		{
-			MeldaVo.LogError("Error formatting string from server during decryption.");
+			GameHelper.LogError("Error formatting string from server during decryption.");
 			throw new CryptographicException(e.Message, e);
 		}
     }
@@ -122,7 +122,7 @@ public class ScoreoidManager : MonoBehaviour {
 		if (isCreate){
 			serverUrl = SCOREOID_SERVER_API_BASE + SCOREOID_SERVER_CREATE_PLAYER;
 		}
-		MeldaVo.Log(" >>> SetPlayer (Scoreoid Server API): " + serverUrl);
+		GameHelper.Log(" >>> SetPlayer (Scoreoid Server API): " + serverUrl);
 		
 		//Network call
 		using(WWW www = new WWW(serverUrl, form)) {
@@ -132,7 +132,7 @@ public class ScoreoidManager : MonoBehaviour {
 				
 				//Manage response i.e errors
 				if (www.error != null){
-					MeldaVo.Log("Scoreoid Error: " + www.error);
+					GameHelper.Log("Scoreoid Error: " + www.error);
 					if (completeFunc != null){
 						completeFunc("0000", www.error, null);//Remote DB Error.
 					}
@@ -140,7 +140,7 @@ public class ScoreoidManager : MonoBehaviour {
 				else
 				{
 					string output = (www.error==null ) ? www.text : null;
-					MeldaVo.Log("GetPlayer RemoteOutput: " + output);
+					GameHelper.Log("GetPlayer RemoteOutput: " + output);
 			    	
 					try{
 						ScoreoidSetResponse response = (ScoreoidSetResponse)JsonConvert.DeserializeObject<ScoreoidSetResponse>(ScoreoidManager.Decrypt(output));
@@ -149,25 +149,25 @@ public class ScoreoidManager : MonoBehaviour {
 						}
 					}
 					catch(JsonException e){
-						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+						GameHelper.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0000", www.error, null);//Remote DB Error.
 						}
 					}
 					catch(InvalidCastException e){
-						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+						GameHelper.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0000", www.error, null);//Remote DB Error.
 						}
 					}
 					catch(NullReferenceException e){
-						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+						GameHelper.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0000", www.error, null);//Remote DB Error.
 						}
 					}
 					catch(System.Security.Cryptography.CryptographicException e){
-						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+						GameHelper.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0101", www.error, null);//Mojo Data is corrupt.
 						}
@@ -192,7 +192,7 @@ public class ScoreoidManager : MonoBehaviour {
 		form.AddField("s", dataString);
 		//Web serverURL
 		string serverUrl = SCOREOID_SERVER_API_BASE + SCOREOID_SERVER_GET_PLAYER;
-		MeldaVo.Log(" GetPlayer Scoreoid Server API: " + serverUrl);
+		GameHelper.Log(" GetPlayer Scoreoid Server API: " + serverUrl);
 		
 		//Network call
 		using(WWW www = new WWW(serverUrl, form)) {
@@ -202,7 +202,7 @@ public class ScoreoidManager : MonoBehaviour {
 				
 				//Manage response i.e errors
 				if (www.error != null){
-					MeldaVo.Log("Scoreoid Error: " + www.error);
+					GameHelper.Log("Scoreoid Error: " + www.error);
 					if (completeFunc != null){
 						completeFunc("0000", www.error, null);//Remote DB Error.
 					}
@@ -210,7 +210,7 @@ public class ScoreoidManager : MonoBehaviour {
 				else
 				{
 					string output = (www.error==null )? www.text : null;
-					MeldaVo.Log("GetPlayer RemoteOutput: " + output);
+					GameHelper.Log("GetPlayer RemoteOutput: " + output);
 			    	
 					try{
 						ScoreoidGetPlayerResponse[] response = (ScoreoidGetPlayerResponse[])JsonConvert.DeserializeObject<ScoreoidGetPlayerResponse[]>(ScoreoidManager.Decrypt(output));
@@ -225,37 +225,37 @@ public class ScoreoidManager : MonoBehaviour {
 						}
 					}
 					catch(JsonSerializationException e){
-						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+						GameHelper.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0101", www.error, null);//Mojo Data is corrupt.
 						}
 					}
 					catch(FormatException e){
-						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+						GameHelper.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0101", www.error, null);//Mojo Data is corrupt.
 						}
 					}
 					catch(JsonReaderException e){
-						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+						GameHelper.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0101", www.error, null);//Mojo Data is corrupt.
 						}
 					}
 					catch(InvalidCastException e){
-						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+						GameHelper.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0101", www.error, null);//Mojo Data is corrupt.
 						}
 					}
 					catch(NullReferenceException e){
-						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+						GameHelper.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0101", www.error, null);//Mojo Data is corrupt.
 						}
 					}
 					catch(System.Security.Cryptography.CryptographicException e){
-						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+						GameHelper.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0101", www.error, null);//Mojo Data is corrupt.
 						}
@@ -284,7 +284,7 @@ public class ScoreoidManager : MonoBehaviour {
 		form.AddField("s", dataString);
 		//Web serverURL
 		string serverUrl = SCOREOID_SERVER_API_BASE + SCOREOID_CREATE_SCORE;
-		MeldaVo.Log("Scoreoid Server API: " + serverUrl);
+		GameHelper.Log("Scoreoid Server API: " + serverUrl);
 		
 		//Network call
 		using(WWW www = new WWW(serverUrl, form)){
@@ -294,7 +294,7 @@ public class ScoreoidManager : MonoBehaviour {
 				
 				//Manage response i.e errors
 				if (www.error != null){
-					MeldaVo.Log("Scoreoid Error: " + www.error);
+					GameHelper.Log("Scoreoid Error: " + www.error);
 					if (completeFunc != null){
 						completeFunc("0000", www.error, null);//Remote DB Error.
 					}
@@ -302,7 +302,7 @@ public class ScoreoidManager : MonoBehaviour {
 				else
 				{
 					string output = (www.error==null )? www.text : null;
-					MeldaVo.Log("RemoteOutput: " + output);
+					GameHelper.Log("RemoteOutput: " + output);
 					try{
 						ScoreoidSetResponse response = (ScoreoidSetResponse)JsonConvert.DeserializeObject<ScoreoidSetResponse>(ScoreoidManager.Decrypt(output));
 						if (completeFunc != null){
@@ -310,25 +310,25 @@ public class ScoreoidManager : MonoBehaviour {
 						}
 					}
 					catch(JsonException e){
-						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+						GameHelper.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0000", www.error, null);//Remote DB Error.
 						}
 					}
 					catch(InvalidCastException e){
-						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+						GameHelper.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0000", www.error, null);//Remote DB Error.
 						}
 					}
 					catch(NullReferenceException e){
-						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+						GameHelper.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0000", www.error, null);//Remote DB Error.
 						}
 					}
 					catch(System.Security.Cryptography.CryptographicException e){
-						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+						GameHelper.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0000", www.error, null);//Remote DB Error.
 						}
@@ -365,7 +365,7 @@ public class ScoreoidManager : MonoBehaviour {
 		
 		//Web serverURL
 		string serverUrl = SCOREOID_SERVER_API_BASE + SCOREOID_GET_GLOBAL_SCORES;
-		MeldaVo.Log("Scoreoid Server API: " + serverUrl);
+		GameHelper.Log("Scoreoid Server API: " + serverUrl);
 		
 		dataString = ScoreoidManager.Encrypt(dataString);
 		form.AddField("s", dataString);
@@ -377,7 +377,7 @@ public class ScoreoidManager : MonoBehaviour {
 				
 				//Manage response i.e errors
 				if (www.error != null){
-					MeldaVo.Log("Scoreoid Error: " + www.error);
+					GameHelper.Log("Scoreoid Error: " + www.error);
 					if (completeFunc != null){
 						completeFunc("0000", www.error, null);//Remote DB Error.
 					}
@@ -385,7 +385,7 @@ public class ScoreoidManager : MonoBehaviour {
 				else
 				{
 					string output = (www.error==null )? www.text : null;
-					MeldaVo.Log("RemoteOutput: " + output);
+					GameHelper.Log("RemoteOutput: " + output);
 					try{
 						ScoreoidPlayerScore[] response = (ScoreoidPlayerScore[])JsonConvert.DeserializeObject<ScoreoidPlayerScore[]>(ScoreoidManager.Decrypt(output));
 						if (completeFunc != null){
@@ -393,31 +393,31 @@ public class ScoreoidManager : MonoBehaviour {
 						}
 					}
 					catch(JsonSerializationException e){
-						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+						GameHelper.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0000", www.error, null);//Remote DB Error.
 						}
 					}
 					catch(InvalidCastException e){
-						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+						GameHelper.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0000", www.error, null);//Remote DB Error.
 						}
 					}
 					catch(NullReferenceException e){
-						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+						GameHelper.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0000", www.error, null);//Remote DB Error.
 						}
 					}
 					catch(System.Security.Cryptography.CryptographicException e){
-						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+						GameHelper.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0000", www.error, null);//Remote DB Error.
 						}
 					}
 					catch(Exception e){
-						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+						GameHelper.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0000", www.error, null);//Remote DB Error.
 						}
@@ -468,7 +468,7 @@ public class ScoreoidManager : MonoBehaviour {
 		
 		//Web serverURL
 		string serverUrl = SCOREOID_SERVER_API_BASE + SCOREOID_GET_GLOBAL_SCORES;
-		MeldaVo.Log("Scoreoid Server API: " + serverUrl);
+		GameHelper.Log("Scoreoid Server API: " + serverUrl);
 		
 		dataString = ScoreoidManager.Encrypt(dataString);
 		form.AddField("s", dataString);
@@ -480,7 +480,7 @@ public class ScoreoidManager : MonoBehaviour {
 				
 				//Manage response i.e errors
 				if (www.error != null){
-					MeldaVo.Log("Scoreoid Error: " + www.error);
+					GameHelper.Log("Scoreoid Error: " + www.error);
 					if (completeFunc != null){
 						completeFunc("0000", www.error, null, dateRange);//Remote DB Error.
 					}
@@ -488,7 +488,7 @@ public class ScoreoidManager : MonoBehaviour {
 				else
 				{
 					string output = (www.error==null )? www.text : null;
-					MeldaVo.Log("RemoteOutput: " + output);
+					GameHelper.Log("RemoteOutput: " + output);
 					try{
 						ScoreoidPlayerScore[] response = (ScoreoidPlayerScore[])JsonConvert.DeserializeObject<ScoreoidPlayerScore[]>(ScoreoidManager.Decrypt(output));
 						if (response != null && response.Length>0){
@@ -502,25 +502,25 @@ public class ScoreoidManager : MonoBehaviour {
 						}
 					}
 					catch(JsonException e){
-						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+						GameHelper.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0000", www.error, null, dateRange);//Remote DB Error.
 						}
 					}
 					catch(InvalidCastException e){
-						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+						GameHelper.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0000", www.error, null, dateRange);//Remote DB Error.
 						}
 					}
 					catch(NullReferenceException e){
-						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+						GameHelper.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0000", www.error, null, dateRange);//Remote DB Error.
 						}
 					}
 					catch(System.Security.Cryptography.CryptographicException e){
-						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+						GameHelper.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0000", www.error, null, dateRange);//Remote DB Error.
 						}
@@ -571,7 +571,7 @@ public class ScoreoidManager : MonoBehaviour {
 		
 		//Web serverURL
 		string serverUrl = SCOREOID_SERVER_API_BASE + SCOREOID_GET_RANK;
-		MeldaVo.Log("Scoreoid Server API: " + serverUrl);
+		GameHelper.Log("Scoreoid Server API: " + serverUrl);
 		
 		
 	
@@ -582,7 +582,7 @@ public class ScoreoidManager : MonoBehaviour {
 				
 				//Manage response i.e errors
 				if (www.error != null){
-					MeldaVo.Log("Scoreoid Error: " + www.error);
+					GameHelper.Log("Scoreoid Error: " + www.error);
 					if (completeFunc != null){
 						completeFunc("0000", www.error, -1);//Remote DB Error.
 					}
@@ -590,7 +590,7 @@ public class ScoreoidManager : MonoBehaviour {
 				else
 				{
 					string output = (www.error==null )? www.text : null;
-					MeldaVo.Log("RemoteOutput: " + output);
+					GameHelper.Log("RemoteOutput: " + output);
 					try{
 						ScoreoidPlayerRank response = (ScoreoidPlayerRank)JsonConvert.DeserializeObject<ScoreoidPlayerRank>(ScoreoidManager.Decrypt(output));
 						if (response != null){
@@ -604,25 +604,25 @@ public class ScoreoidManager : MonoBehaviour {
 						}
 					}
 					catch(JsonException e){
-						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+						GameHelper.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0000", www.error, -1);//Remote DB Error.
 						}
 					}
 					catch(InvalidCastException e){
-						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+						GameHelper.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0000", www.error, -1);//Remote DB Error.
 						}
 					}
 					catch(NullReferenceException e){
-						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+						GameHelper.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0000", www.error, -1);//Remote DB Error.
 						}
 					}
 					catch(System.Security.Cryptography.CryptographicException e){
-						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+						GameHelper.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0000", www.error, -1);//Remote DB Error.
 						}
@@ -674,7 +674,7 @@ public class ScoreoidManager : MonoBehaviour {
 		
 		//Web serverURL
 		string serverUrl = SCOREOID_SERVER_API_BASE + SCOREOID_GET_GLOBAL_SCORES;
-		MeldaVo.Log("Scoreoid Server API: " + serverUrl);
+		GameHelper.Log("Scoreoid Server API: " + serverUrl);
 		
 		
 		
@@ -685,7 +685,7 @@ public class ScoreoidManager : MonoBehaviour {
 				
 				//Manage response i.e errors
 				if (www.error != null){
-					MeldaVo.Log("Scoreoid Error: " + www.error);
+					GameHelper.Log("Scoreoid Error: " + www.error);
 					if (completeFunc != null){
 						completeFunc("0000", www.error, null);//Remote DB Error.
 					}
@@ -693,7 +693,7 @@ public class ScoreoidManager : MonoBehaviour {
 				else
 				{
 					string output = (www.error==null )? www.text : null;
-					MeldaVo.Log("RemoteOutput: " + output);
+					GameHelper.Log("RemoteOutput: " + output);
 					try{
 						ScoreoidPlayerScore[] response = (ScoreoidPlayerScore[])JsonConvert.DeserializeObject<ScoreoidPlayerScore[]>(ScoreoidManager.Decrypt(output));
 						if (completeFunc != null){
@@ -701,31 +701,31 @@ public class ScoreoidManager : MonoBehaviour {
 						}
 					}
 					catch(JsonSerializationException e){
-						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+						GameHelper.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0000", www.error, null);//Remote DB Error.
 						}
 					}
 					catch(InvalidCastException e){
-						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+						GameHelper.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0000", www.error, null);//Remote DB Error.
 						}
 					}
 					catch(NullReferenceException e){
-						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+						GameHelper.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0000", www.error, null);//Remote DB Error.
 						}
 					}
 					catch(System.Security.Cryptography.CryptographicException e){
-						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+						GameHelper.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0000", www.error, null);//Remote DB Error.
 						}
 					}
 					catch(Exception e){
-						MeldaVo.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+						GameHelper.LogError("ServerURL: " + serverUrl + " - Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
 						if (completeFunc != null){
 							completeFunc("0000", www.error, null);//Remote DB Error.
 						}

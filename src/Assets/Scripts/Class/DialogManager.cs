@@ -67,7 +67,7 @@ public class DialogManager : MonoBehaviour
 
 		dialogBoxSingleEventList.Add(eventHandler);
 
-		GameObject dialogBox = MeldaVo.Instance.createGameObjectPrefab ("Prefabs/Classic/"+prefabName, parentObj.transform);
+		GameObject dialogBox = GameHelper.Instance.createGameObjectPrefab ("Prefabs/Classic/"+prefabName, parentObj.transform);
 		dialogBox.transform.localScale = Vector3.one;
 
 		DialogButton dgButton = dialogBox.GetComponentInChildren<DialogButton>();
@@ -81,7 +81,7 @@ public class DialogManager : MonoBehaviour
 		return dialogBox;
 		}
 		catch(System.Exception e) {
-			MeldaVo.LogError("SingleModalException: " + e.ToString());
+			GameHelper.LogError("SingleModalException: " + e.ToString());
 			return null;
 		}
 	}
@@ -237,7 +237,7 @@ public class DialogManager : MonoBehaviour
 
 		dialogBoxSingleEventList.Add(eventHandler);
 
-		GameObject dialogBox = MeldaVo.Instance.createGameObjectPrefab ("Prefabs/Classic/DialogModal_SingleButton2", parentObj.transform);
+		GameObject dialogBox = GameHelper.Instance.createGameObjectPrefab ("Prefabs/Classic/DialogModal_SingleButton2", parentObj.transform);
 		dialogBox.transform.localScale = Vector3.one;
 		dialogBox.transform.localPosition = Vector3.zero;
 
@@ -273,7 +273,7 @@ public class DialogManager : MonoBehaviour
 		dialogBoxDualEventList.Add (eventHandler);
 
 		// replace detailContent
-		GameObject detailClone = MeldaVo.Instance.createGameObjectPrefab ("Prefabs/Classic/DialogModal_CashShopItem", parentObj.transform);
+		GameObject detailClone = GameHelper.Instance.createGameObjectPrefab ("Prefabs/Classic/DialogModal_CashShopItem", parentObj.transform);
 		detailClone.transform.localScale = Vector3.one;
 
 		DialogBoxCashShopItem dg2 = detailClone.GetComponentInChildren<DialogBoxCashShopItem> ();
@@ -311,7 +311,7 @@ public class DialogManager : MonoBehaviour
 			dialogBoxDualEventList.Add(eventHandler);
 			
 			// replace detailContent
-			GameObject detailClone = MeldaVo.Instance.createGameObjectPrefab ("Prefabs/Classic/"+prefabName, parentObj.transform);
+			GameObject detailClone = GameHelper.Instance.createGameObjectPrefab ("Prefabs/Classic/"+prefabName, parentObj.transform);
 			detailClone.transform.localScale = Vector3.one;
 			
 			
@@ -343,7 +343,7 @@ public class DialogManager : MonoBehaviour
 			return detailClone;
 		}
 		catch(System.Exception e) {
-			MeldaVo.LogError("DualModalException: " + e.ToString());
+			GameHelper.LogError("DualModalException: " + e.ToString());
 			return null;
 		}
 	}
@@ -389,7 +389,7 @@ public class DialogManager : MonoBehaviour
 		}
 		// replace detailContent
 		dialogBoxDualEventList.Add(eventHandler);
-		GameObject detailClone = MeldaVo.Instance.createGameObjectPrefab ("Prefabs/Classic/DialogModal_DualButtons2", parentObj.transform);
+		GameObject detailClone = GameHelper.Instance.createGameObjectPrefab ("Prefabs/Classic/DialogModal_DualButtons2", parentObj.transform);
 		detailClone.transform.localScale = Vector3.one; 
 		detailClone.transform.localPosition = Vector3.zero; 
 

@@ -69,11 +69,11 @@ public class TutorialManager : MonoBehaviour {
     }
 
     private void initTutorialImagery() {
-        tutorialImagery1 = MeldaVo.Instance.createGameObjectPrefab("Prefabs/Classic/TutorialImagery_Essence01", tutorialMainInstructionsNode.transform);
+        tutorialImagery1 = GameHelper.Instance.createGameObjectPrefab("Prefabs/Classic/TutorialImagery_Essence01", tutorialMainInstructionsNode.transform);
         tutorialImagery1.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
         tutorialImagery1.transform.localPosition = new Vector3(0.0f, 0.0f, -1.0f);
         tutorialImagery1.SetActive(false);
-        tutorialImagery2 = MeldaVo.Instance.createGameObjectPrefab("Prefabs/Classic/TutorialImagery_Essence02", tutorialMainInstructionsNode.transform);
+        tutorialImagery2 = GameHelper.Instance.createGameObjectPrefab("Prefabs/Classic/TutorialImagery_Essence02", tutorialMainInstructionsNode.transform);
         tutorialImagery2.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
         tutorialImagery2.transform.localPosition = new Vector3(0.0f, 0.0f, -1.0f);
         tutorialImagery2.SetActive(false);
@@ -83,7 +83,7 @@ public class TutorialManager : MonoBehaviour {
         if (tutorialMask != null) {
             DestroyImmediate(tutorialMask);
         }
-        GameObject tutorialMaskObj = MeldaVo.Instance.createGameObjectPrefab("Prefabs/Classic/TutorialMask", transform.parent);
+        GameObject tutorialMaskObj = GameHelper.Instance.createGameObjectPrefab("Prefabs/Classic/TutorialMask", transform.parent);
         tutorialMaskObj.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
         tutorialMaskObj.transform.localPosition = new Vector3(0.0f, 0.0f, -1.0f);
         tutorialMask = tutorialMaskObj.GetComponent<TutorialMask>();
@@ -94,7 +94,7 @@ public class TutorialManager : MonoBehaviour {
             DestroyImmediate(tutorialArrowObj);
         }
 
-        tutorialArrowObj = MeldaVo.Instance.createGameObjectPrefab("Prefabs/Classic/TutorialPointerArrow", uiMainAnchor.transform);
+        tutorialArrowObj = GameHelper.Instance.createGameObjectPrefab("Prefabs/Classic/TutorialPointerArrow", uiMainAnchor.transform);
         tutorialArrowObj.transform.localScale = Vector3.one;
         tutorialArrowObj.transform.localPosition = new Vector3(-1000.0f, 0.0f, 0.0f);
     }
@@ -104,7 +104,7 @@ public class TutorialManager : MonoBehaviour {
             DestroyImmediate(tutorialFingerObj);
         }
 
-        tutorialFingerObj = MeldaVo.Instance.createGameObjectPrefab("Prefabs/Classic/TutorialPointerFinger", uiMainAnchor.transform);
+        tutorialFingerObj = GameHelper.Instance.createGameObjectPrefab("Prefabs/Classic/TutorialPointerFinger", uiMainAnchor.transform);
         tutorialFingerObj.transform.localScale = Vector3.one;
         tutorialFingerObj.transform.localPosition = new Vector3(-1000.0f, 0.0f, 0.0f);
     }
@@ -113,7 +113,7 @@ public class TutorialManager : MonoBehaviour {
         if (tutorialMascotDefault != null) {
             DestroyImmediate(tutorialMascotDefault);
         }
-        tutorialMascotDefault = MeldaVo.Instance.createGameObjectPrefab("Prefabs/Classic/Mascot_Default", uiMainAnchor.transform);
+        tutorialMascotDefault = GameHelper.Instance.createGameObjectPrefab("Prefabs/Classic/Mascot_Default", uiMainAnchor.transform);
         tutorialMascotDefault.transform.localScale = Vector3.one;
         tutorialMascotDefault.transform.localPosition = new Vector3(252f, 378f, 0.0f);
         animateSetVisibility(tutorialMascotDefault, false, 0.0f);
@@ -121,7 +121,7 @@ public class TutorialManager : MonoBehaviour {
         if (tutorialMascotHappy != null) {
             DestroyImmediate(tutorialMascotHappy);
         }
-        tutorialMascotHappy = MeldaVo.Instance.createGameObjectPrefab("Prefabs/Classic/Mascot_Happy", uiMainAnchor.transform);
+        tutorialMascotHappy = GameHelper.Instance.createGameObjectPrefab("Prefabs/Classic/Mascot_Happy", uiMainAnchor.transform);
         tutorialMascotHappy.transform.localScale = Vector3.one;
         tutorialMascotHappy.transform.localPosition = new Vector3(252f, 378f, 0.0f);
         animateSetVisibility(tutorialMascotHappy, false, 0.0f);
@@ -129,7 +129,7 @@ public class TutorialManager : MonoBehaviour {
         if (tutorialMascotSad != null) {
             DestroyImmediate(tutorialMascotSad);
         }
-        tutorialMascotSad = MeldaVo.Instance.createGameObjectPrefab("Prefabs/Classic/Mascot_Sad", uiMainAnchor.transform);
+        tutorialMascotSad = GameHelper.Instance.createGameObjectPrefab("Prefabs/Classic/Mascot_Sad", uiMainAnchor.transform);
         tutorialMascotSad.transform.localScale = Vector3.one;
         tutorialMascotSad.transform.localPosition = new Vector3(252f, 378f, 0.0f);
         animateSetVisibility(tutorialMascotSad, false, 0.0f);
@@ -137,7 +137,7 @@ public class TutorialManager : MonoBehaviour {
         if (preTutorialMascot != null) {
             DestroyImmediate(preTutorialMascot);
         }
-        GameObject preTutorialMascotObj = MeldaVo.Instance.createGameObjectPrefab("Prefabs/Classic/MascotSpeech_01", uiMainAnchor.transform);
+        GameObject preTutorialMascotObj = GameHelper.Instance.createGameObjectPrefab("Prefabs/Classic/MascotSpeech_01", uiMainAnchor.transform);
         preTutorialMascotObj.transform.localScale = Vector3.one;
         preTutorialMascotObj.transform.localPosition = new Vector3(-10000f, 0.0f, 0.0f);
         preTutorialMascot = preTutorialMascotObj.GetComponent<MascotSpeechController>();

@@ -40,22 +40,22 @@ public class ChallengeManager : MonoBehaviour {
         }
         catch (JsonSerializationException e)
         {
-            MeldaVo.LogError("Challenges.parseChallengees Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+            GameHelper.LogError("Challenges.parseChallengees Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
             return null;
         }
         catch (InvalidCastException e)
         {
-            MeldaVo.LogError("Challenges.parseChallengees Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+            GameHelper.LogError("Challenges.parseChallengees Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
             return null;
         }
         catch (NullReferenceException e)
         {
-            MeldaVo.LogError("Challenges.parseChallengees Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+            GameHelper.LogError("Challenges.parseChallengees Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
             return null;
         }
         catch (JsonReaderException e)
         {
-            MeldaVo.LogError("Challenges.parseChallengees Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+            GameHelper.LogError("Challenges.parseChallengees Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
             return null;
         }
 	}
@@ -119,22 +119,22 @@ public class ChallengeManager : MonoBehaviour {
         }
         catch (JsonSerializationException e)
         {
-            MeldaVo.LogError("Challenges.parseChallengees Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+            GameHelper.LogError("Challenges.parseChallengees Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
             return null;
         }
         catch (InvalidCastException e)
         {
-            MeldaVo.LogError("Challenges.parseChallengees Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+            GameHelper.LogError("Challenges.parseChallengees Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
             return null;
         }
         catch (NullReferenceException e)
         {
-            MeldaVo.LogError("Challenges.parseChallengees Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+            GameHelper.LogError("Challenges.parseChallengees Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
             return null;
         }
         catch (JsonReaderException e)
         {
-            MeldaVo.LogError("Challenges.parseChallengees Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
+            GameHelper.LogError("Challenges.parseChallengees Error: " + e.ToString() + ". StackTrace: " + e.StackTrace);
             return null;
         }
 	}
@@ -188,7 +188,7 @@ public class ChallengeManager : MonoBehaviour {
         int keyScore = 0;
         int oppScore = 0;
         
-        string idc = MeldaVo.Instance.isUserFromIndia() ? "i" : "g";
+        string idc = GameHelper.Instance.isUserFromIndia() ? "i" : "g";
         string age = 10.ToString();
         
         string source = (cData.challengeSource == ChallengeOpponentType.Friend) ? "f" : "a";
@@ -249,7 +249,7 @@ public class ChallengeManager : MonoBehaviour {
         if(string.IsNullOrEmpty(eventName)) eventName = string.Empty;
         
         string finalMessage = JsonConvert.SerializeObject(gcm);
-        MeldaVo.Log(">> Challenge Notification message JSON: " + finalMessage);
+        GameHelper.Log(">> Challenge Notification message JSON: " + finalMessage);
         
         List<string> cyrivoIds = new List<string>();
         cyrivoIds.Add(cData.opponentCyrivoId);
@@ -308,21 +308,21 @@ public class ChallengeManager : MonoBehaviour {
                 //another challenge to the same user.
                 if(pdm.playerData.challengeData[i].state == ChallengeState.WAITING)
                 {
-                    MeldaVo.Log(" >> isChallengeSentToCyrivoId - [" + amountOfChallengesSent + "] challenges sent to [" + cyrivoId + "]. But a Challenge is still PENDING, so name removed.");
+                    GameHelper.Log(" >> isChallengeSentToCyrivoId - [" + amountOfChallengesSent + "] challenges sent to [" + cyrivoId + "]. But a Challenge is still PENDING, so name removed.");
                     return true;
                 }
                 else
                 {
                     if(amountOfChallengesSent >= pdm.lpChallengeLimitPerResetCycle.Value)
                     {
-                        MeldaVo.Log(" >> isChallengeSentToCyrivoId - [" + amountOfChallengesSent + "] challenges sent to [" + cyrivoId + "]. Quantity exceeded, so name removed.");
+                        GameHelper.Log(" >> isChallengeSentToCyrivoId - [" + amountOfChallengesSent + "] challenges sent to [" + cyrivoId + "]. Quantity exceeded, so name removed.");
                         return true;
                     }
                 }
             }
         }
         
-        MeldaVo.Log(" >> isChallengeSentToCyrivoId - [" + amountOfChallengesSent + "] challenges sent to [" + cyrivoId + "]. Sending to this user permitted.");
+        GameHelper.Log(" >> isChallengeSentToCyrivoId - [" + amountOfChallengesSent + "] challenges sent to [" + cyrivoId + "]. Sending to this user permitted.");
         return false;
     }
 
@@ -345,7 +345,7 @@ public class ChallengeManager : MonoBehaviour {
             }
         }
             
-        MeldaVo.Log(" ChallengeManager.getCyrivoIdsFromFbIds: " + idsLog);
+        GameHelper.Log(" ChallengeManager.getCyrivoIdsFromFbIds: " + idsLog);
         GamesSDKNamespace.GamesSDK.getCYRIVOIdsForGplusIds(scoresGplusIds);
     }
     
@@ -368,7 +368,7 @@ public class ChallengeManager : MonoBehaviour {
             }
         }
             
-        MeldaVo.Log(" ChallengeManager.getCyrivoIdsFromFbIds: " + idsLog);
+        GameHelper.Log(" ChallengeManager.getCyrivoIdsFromFbIds: " + idsLog);
         GamesSDKNamespace.GamesSDK.getCYRIVOIdsForFBIds(scoresFbIds);
     }
     
@@ -384,7 +384,7 @@ public class ChallengeManager : MonoBehaviour {
         }
         
         string newChallId = weekId.ToString() +"_"+ pdm.playerData.challengeStatSentLifetime.ToString();
-        MeldaVo.Log(" >> Generated new challenge id: " + newChallId);
+        GameHelper.Log(" >> Generated new challenge id: " + newChallId);
         
         return newChallId;
     }
@@ -404,7 +404,7 @@ public class ChallengeManager : MonoBehaviour {
     {
         TimeSpan hDiff = DateTime.UtcNow.Subtract(challengeTimestamp);
         
-        MeldaVo.Log(" >> isChallengeTimeExpired - ChallengeTime of [" + challengeTimestamp.ToString() + "] has hoursDiff of [" + hDiff.TotalHours + "]");
+        GameHelper.Log(" >> isChallengeTimeExpired - ChallengeTime of [" + challengeTimestamp.ToString() + "] has hoursDiff of [" + hDiff.TotalHours + "]");
         if(hDiff.TotalHours > -1 && hDiff.TotalHours <= 22)
             return false;
         else

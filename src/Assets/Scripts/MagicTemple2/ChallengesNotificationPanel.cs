@@ -40,7 +40,7 @@ public class ChallengesNotificationPanel : MonoBehaviour {
             
         this.challengeWonCounter.text = "Challenges won this week: [F7B346]" + ChallengeManager.Instance.getChallengeWon() + "[-]";
         
-        MeldaVo.Instance.IsConnectionToServerOkAsync(new Action<bool>(this.setTimerLabelStatus));
+        GameHelper.Instance.IsConnectionToServerOkAsync(new Action<bool>(this.setTimerLabelStatus));
     }
     
     private void setTimerLabelStatus(bool isConnectionAvailable)
@@ -74,7 +74,7 @@ public class ChallengesNotificationPanel : MonoBehaviour {
         this.refreshCounter += Time.deltaTime;
         if(this.refreshCounter >= this.timeToRefresh)
         {
-            MeldaVo.Instance.refreshPanel(this.scrollPanel);
+            GameHelper.Instance.refreshPanel(this.scrollPanel);
             this.refreshCounter = 0f;
         }
     }
@@ -116,7 +116,7 @@ public class ChallengesNotificationPanel : MonoBehaviour {
                                           this.challengeList[i].opponentPicUrl);
                     foundAtLeast1 = true;
                     
-                    MeldaVo.Log(" ChallengeNotification[Received]["+i+"]: " + this.challengeList[i].ToString());
+                    GameHelper.Log(" ChallengeNotification[Received]["+i+"]: " + this.challengeList[i].ToString());
                 }
             }
             
@@ -187,7 +187,7 @@ public class ChallengesNotificationPanel : MonoBehaviour {
                         foundAtLeast1 = true;
                     }
                     
-                    MeldaVo.Log(" ChallengeNotification[Sent]["+i+"]: " + this.challengeList[i].ToString());
+                    GameHelper.Log(" ChallengeNotification[Sent]["+i+"]: " + this.challengeList[i].ToString());
                 }
             }
             
@@ -227,7 +227,7 @@ public class ChallengesNotificationPanel : MonoBehaviour {
         }
         catch(MissingReferenceException)
         {
-            MeldaVo.LogError("Panel already deleted/closed.");
+            GameHelper.LogError("Panel already deleted/closed.");
         }
     }
     
@@ -235,7 +235,7 @@ public class ChallengesNotificationPanel : MonoBehaviour {
     {
         if(cData == null)   return null;
         
-        GameObject newSBItem = MeldaVo.Instance.createGameObjectPrefab("Prefabs/Classic"+this.entryNodePrefab, grid.gameObject.transform);
+        GameObject newSBItem = GameHelper.Instance.createGameObjectPrefab("Prefabs/Classic"+this.entryNodePrefab, grid.gameObject.transform);
         newSBItem.transform.localScale = Vector3.one;
         
         ChallengeEntryNode cen = newSBItem.GetComponent<ChallengeEntryNode>();

@@ -144,7 +144,7 @@ public class ChallengesSelectorPanel : MonoBehaviour {
 
 	private void createSingleEntry(ChallengePotentialOpponentData opp)
 	{
-		GameObject row = MeldaVo.Instance.createGameObjectPrefab("Prefabs/Classic" + entryNodePrefab, grid.gameObject.transform);
+		GameObject row = GameHelper.Instance.createGameObjectPrefab("Prefabs/Classic" + entryNodePrefab, grid.gameObject.transform);
 		row.transform.localScale = Vector3.one;
 
 		ChallengeSelectionItemNode node = row.GetComponent<ChallengeSelectionItemNode>();

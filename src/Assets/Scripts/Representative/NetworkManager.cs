@@ -96,8 +96,8 @@ public class NetworkManager
 		var form = new WWWForm();
 		form.AddField("input", json);
 
-		MeldaVo.Log(serverUrl + path);
-		MeldaVo.Log("NetworkRequestData: " + json);
+		GameHelper.Log(serverUrl + path);
+		GameHelper.Log("NetworkRequestData: " + json);
 
 		var startTime = DateTime.UtcNow;
 		using (var www = new WWW(serverUrl + path, form))
@@ -127,7 +127,7 @@ public class NetworkManager
 
 			var output = www.error == null ? www.text : null;
 
-			MeldaVo.Log("RemoteOutput: " + output + " (Error: " + www.error + ", Text: " + www.text + ")");
+			GameHelper.Log("RemoteOutput: " + output + " (Error: " + www.error + ", Text: " + www.text + ")");
 
 			try
 			{
@@ -140,21 +140,21 @@ public class NetworkManager
 			}
 			catch (JsonException ex)
 			{
-				MeldaVo.LogError("ServerURL: " + serverUrl + path + " - Error: " +
+				GameHelper.LogError("ServerURL: " + serverUrl + path + " - Error: " +
 				                  ex + ". StackTrace: " + ex.StackTrace);
 				if (completeFunc != null)
 					completeFunc("0000", www.error, null);
 			}
 			catch (InvalidCastException ex)
 			{
-				MeldaVo.LogError("ServerURL: " + serverUrl + path + " - Error: " +
+				GameHelper.LogError("ServerURL: " + serverUrl + path + " - Error: " +
 				                  ex + ". StackTrace: " + ex.StackTrace);
 				if (completeFunc != null)
 					completeFunc("0000", www.error, null);
 			}
 			catch (NullReferenceException ex)
 			{
-				MeldaVo.LogError("ServerURL: " + serverUrl + path + " - Error: " +
+				GameHelper.LogError("ServerURL: " + serverUrl + path + " - Error: " +
 				                  ex + ". StackTrace: " + ex.StackTrace);
 				if (completeFunc != null)
 					completeFunc("0000", www.error, null);

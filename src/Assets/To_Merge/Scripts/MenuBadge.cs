@@ -46,7 +46,7 @@ public class MenuBadge : MonoBehaviour
 	
 	private void createBadgeIcon()
 	{
-		this.badgeObj = MeldaVo.Instance.createGameObjectPrefab(
+		this.badgeObj = GameHelper.Instance.createGameObjectPrefab(
 			"Prefabs/Classic/MenuBadge", 
 		    this.parentNode
 		    );

@@ -38,7 +38,7 @@ public class MenuBarVolts : MonoBehaviour
 		}
 		catch(System.NullReferenceException)
 		{
-			MeldaVo.LogError("Volts Label not found.");
+			GameHelper.LogError("Volts Label not found.");
 		}
 	}
 	
@@ -51,7 +51,7 @@ public class MenuBarVolts : MonoBehaviour
 		}
 		catch(System.NullReferenceException)
 		{
-			MeldaVo.LogError("Volts Label not found.");
+			GameHelper.LogError("Volts Label not found.");
 		}
 	}
 

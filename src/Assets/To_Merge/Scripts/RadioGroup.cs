@@ -23,7 +23,7 @@ public class RadioGroup : MonoBehaviour
 	{
 		if(this.selector == null)
 		{
-			this.selector = MeldaVo.Instance.createGameObjectPrefab(
+			this.selector = GameHelper.Instance.createGameObjectPrefab(
 				"Prefabs/Classic/" + this.selectorPrefabName, 
 			    selectedObj.transform
 			    );

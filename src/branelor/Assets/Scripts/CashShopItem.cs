@@ -96,7 +96,7 @@ public class CashShopItem : MonoBehaviour {
 				break;
 			}
 		} else {
-			MeldaVo.Instance.updateBSBLogStats();
+			GameHelper.Instance.updateBSBLogStats();
 			AnalyticsManager.Instance.LogEvent("payment_end (" + itemNameLabel.text + ")");
 		}
 		init();

@@ -31,7 +31,7 @@ public class CashShopItemArray : MonoBehaviour {
 			cashShopLabel.gameObject.SetActive(isVisible);
 			cashShopLabel.text = message;
 		} catch (System.NullReferenceException) {
-			MeldaVo.LogError("CashShop array is null (Error 9001)");
+			GameHelper.LogError("CashShop array is null (Error 9001)");
 		}
 	}
 
@@ -45,7 +45,7 @@ public class CashShopItemArray : MonoBehaviour {
 				cashShopTable.SetActive(false);
 			}
 		} catch (System.NullReferenceException) {
-			MeldaVo.LogError("CashShop array is null (Error 9001)");
+			GameHelper.LogError("CashShop array is null (Error 9001)");
 		}
 	}
 
@@ -54,7 +54,7 @@ public class CashShopItemArray : MonoBehaviour {
 			cashShopTable.SetActive(isCashShopVisible);
 			cashShopLoadingMessage.SetActive(isLoadingMessageVisible);
 		} catch (System.NullReferenceException) {
-			MeldaVo.LogError("CashShop array is null (Error 9001)");
+			GameHelper.LogError("CashShop array is null (Error 9001)");
 		}
 	}
 
@@ -75,7 +75,7 @@ public class CashShopItemArray : MonoBehaviour {
 				toggleCashShopTable(false, false);
 			}
 		} catch (System.NullReferenceException) {
-			MeldaVo.LogError("CashShop array is null (Error 9001)");
+			GameHelper.LogError("CashShop array is null (Error 9001)");
 		}
 	}
 

@@ -61,7 +61,7 @@ public class PluginHandler : MonoBehaviour {
 	// SDK: the player is logged in, with his SDK id.
 	void onLoginSuccess(string sdkId)
 	{
-		MeldaVo.Log("PluginHandler.onLoginSuccess: " + sdkId);
+		GameHelper.Log("PluginHandler.onLoginSuccess: " + sdkId);
 
 		bsbid = sdkId;
 		isLoggedIn = true;
@@ -116,7 +116,7 @@ public class PluginHandler : MonoBehaviour {
 		}
 		catch (JsonException e)
 		{
-			MeldaVo.LogError("PluginHandler.onCustomNotification Error: " + e.ToString());
+			GameHelper.LogError("PluginHandler.onCustomNotification Error: " + e.ToString());
 			return;
 		}
 
@@ -203,7 +203,7 @@ public class PluginHandler : MonoBehaviour {
 
 		pdm.savePlayerData();
 
-		DialogManager.Instance.showMessageDualButtonsChallenge(gcm.username, gcm.generic_message, "Later", "View", MeldaVo.Instance.onChallengeModalClicked);
+		DialogManager.Instance.showMessageDualButtonsChallenge(gcm.username, gcm.generic_message, "Later", "View", GameHelper.Instance.onChallengeModalClicked);
 	}
 
 	private static string getValue(Dictionary<string, string> msg, string key)

@@ -109,10 +109,10 @@ public class GameMage {
 			float.TryParse(ablDataDict["amountPerLevel"], out amountPerLevel);
 			if(ability.ContainsKey("matchEssenceBonus")){
 				float resultValue = (float)(valueBonus + (amountPerLevel*(float)currentLevel));
-				desc = MeldaVo.replaceStringVarsWithValues(abilityDescription, "{VALUE}", resultValue.ToString());
+				desc = GameHelper.replaceStringVarsWithValues(abilityDescription, "{VALUE}", resultValue.ToString());
 			}else{
 				int resultValue = (int)(valueBonus + (amountPerLevel*(float)currentLevel));
-				desc = MeldaVo.replaceStringVarsWithValues(abilityDescription, "{VALUE}", resultValue.ToString());
+				desc = GameHelper.replaceStringVarsWithValues(abilityDescription, "{VALUE}", resultValue.ToString());
 			}
 		}
 		

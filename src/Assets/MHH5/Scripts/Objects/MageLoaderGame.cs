@@ -39,7 +39,7 @@ public class MageLoaderGame : MonoBehaviour{
 	public void loadMage(GameMage mage){
 		this.mageInfo = mage;
 		try{
-			MeldaVo.Log("Loading mage from: \"Mages/"+mage.atlas+"\"");
+			GameHelper.Log("Loading mage from: \"Mages/"+mage.atlas+"\"");
 			//Sprite Atlas
 			GameObject atlasPrefab = (GameObject)Resources.Load("Mages/"+mage.atlas, typeof(GameObject));
 			if(atlasPrefab != null){
@@ -47,13 +47,13 @@ public class MageLoaderGame : MonoBehaviour{
 				if(ntlas != null){
 					mageSprite.atlas = ntlas;
 				}else{
-					MeldaVo.LogError("Unable to load mage atlas component from \"Mages/"+mage.atlas+"\"");
+					GameHelper.LogError("Unable to load mage atlas component from \"Mages/"+mage.atlas+"\"");
 				}
 			}else{
-				MeldaVo.LogError("Unable to load mage from \"Mages/"+mage.atlas+"\"");
+				GameHelper.LogError("Unable to load mage from \"Mages/"+mage.atlas+"\"");
 			}
 		}catch(Exception e){
-			MeldaVo.LogError("Error occurred loading mage atlas (game)" + e.StackTrace);
+			GameHelper.LogError("Error occurred loading mage atlas (game)" + e.StackTrace);
 		}
 		
 	}
@@ -74,7 +74,7 @@ public class MageLoaderGame : MonoBehaviour{
 			mageSprite.MakePixelPerfect();
 			
 		}catch(Exception e){
-			MeldaVo.LogError("Error occurred loading mage sprite (game)" + e.StackTrace);
+			GameHelper.LogError("Error occurred loading mage sprite (game)" + e.StackTrace);
 		}
 	}
 	
@@ -96,7 +96,7 @@ public class MageLoaderGame : MonoBehaviour{
 			mageSprite.spriteName = spriteName;
 			mageSprite.MakePixelPerfect();
 		}catch(Exception e){
-			MeldaVo.LogError("Error occurred loading mage portrait sprite (game)" + e.StackTrace);
+			GameHelper.LogError("Error occurred loading mage portrait sprite (game)" + e.StackTrace);
 		}
 	}
 	

@@ -73,7 +73,7 @@ public sealed class MageManager {
 	 */
 	public static void loadMageLibraryFTUE(int ftueSteps){
 
-		MeldaVo.Log("{ Loading FTUE Mage Library: "+ftueSteps+" }");
+		GameHelper.Log("{ Loading FTUE Mage Library: "+ftueSteps+" }");
 
 		PlayerDataManager pdm = PlayerDataManager.Instance;
 		if(pdm.tempMageLibrary == null){

@@ -26,7 +26,7 @@ public class DialogBoxAchievement : DialogBox {
 
 		// Apply rewards
 		PlayerDataManager.Instance.playerData.coins += reward;
-		MeldaVo.Instance.updateCoinWalletOnMenuBar();
+		GameHelper.Instance.updateCoinWalletOnMenuBar();
 
 		updateInfo(titleStr, bodyStr);
 		

@@ -25,7 +25,7 @@ public class DialogBoxDailyCoins : DialogBox {
 		
 		// Apply reward
 		PlayerDataManager.Instance.playerData.coins += reward;
-		MeldaVo.Instance.updateCoinWalletOnMenuBar();
+		GameHelper.Instance.updateCoinWalletOnMenuBar();
 		
 		updateInfo(titleStr, bodyStr);
 		gameObject.transform.localPosition = new Vector3(0f, -88f, 0f);

@@ -20,7 +20,7 @@ public class DialogBoxTournamentRewards : DialogBox {
 	}
 	
 	public virtual void updateInfo (string titleStr, string bodyStr) {
-		MeldaVo.Log(" >>> "+titleStr+" --- "+bodyStr);
+		GameHelper.Log(" >>> "+titleStr+" --- "+bodyStr);
 		titleLabel.text = titleStr;
 		bodyLabel.text = bodyStr;
 	}

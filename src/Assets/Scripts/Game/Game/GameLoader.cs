@@ -26,7 +26,7 @@ public class GameLoader : MonoBehaviour
 	private void setTips()
 	{
 		PlayerDataManager playerData = PlayerDataManager.Instance;
-		MeldaVo.Log("Games played: "+playerData.playerData.achievementLifetimeGames);
+		GameHelper.Log("Games played: "+playerData.playerData.achievementLifetimeGames);
 		
 		int tipsNum = Random.Range(0, AppConfig.LoadingTips.Length);
 		

@@ -36,7 +36,7 @@ public class ButtonJoinLeaderboard : ButtonGoToScene {
 		pdm.tempSelectedMage = mage;
 		pdm.savePlayerData();
 
-		MeldaVo.Instance.updateBSBScore(mage.mageName, 0);
+		GameHelper.Instance.updateBSBScore(mage.mageName, 0);
 
 		leaderboard.refresh();
 	}

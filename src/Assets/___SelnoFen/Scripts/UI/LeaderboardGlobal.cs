@@ -156,7 +156,7 @@ public class LeaderboardGlobal : MonoBehaviour
         {
             // This means that the user close the overlay while it is still loading
 
-            MeldaVo.LogError ("Leaderboard already deleted/closed.");
+            GameHelper.LogError ("Leaderboard already deleted/closed.");
         }
     }
 
@@ -186,7 +186,7 @@ public class LeaderboardGlobal : MonoBehaviour
     #region Leaderboard calls
     public void refresh()
     {
-        MeldaVo.Log("Loading Mage leaderboard: " + getCurrentMageView().leaderboardIdGPGS);
+        GameHelper.Log("Loading Mage leaderboard: " + getCurrentMageView().leaderboardIdGPGS);
         refresh(getCurrentMageView().leaderboardIdGPGS);
     }
 
@@ -366,7 +366,7 @@ public class LeaderboardGlobal : MonoBehaviour
         }
 
         toggleMessage(false, "Error loading leaderboard data.\nTry again later.");
-        MeldaVo.Log ("Error loading leaderboard data. Error: " + error);
+        GameHelper.Log ("Error loading leaderboard data. Error: " + error);
     }
     #endregion
 
@@ -379,11 +379,11 @@ public class LeaderboardGlobal : MonoBehaviour
 
         if (bPlayer.rank <= profilePictureLimit)
         {
-            newBoardObj = MeldaVo.Instance.createGameObjectFromPool(entryNodePrefabWithPicture, grid.gameObject.transform);
+            newBoardObj = GameHelper.Instance.createGameObjectFromPool(entryNodePrefabWithPicture, grid.gameObject.transform);
         }
         else
         {
-            newBoardObj = MeldaVo.Instance.createGameObjectFromPool(entryNodePrefabTextOnly, grid.gameObject.transform);
+            newBoardObj = GameHelper.Instance.createGameObjectFromPool(entryNodePrefabTextOnly, grid.gameObject.transform);
         }
 
         newBoardObj.transform.localScale = Vector3.one;

@@ -86,7 +86,7 @@ public class LeaderboardMyBest : MonoBehaviour
         {
             // This means that the user close the overlay while it is still loading
 
-            MeldaVo.LogError("Leaderboard already deleted/closed.");
+            GameHelper.LogError("Leaderboard already deleted/closed.");
         }
     }
 
@@ -147,7 +147,7 @@ public class LeaderboardMyBest : MonoBehaviour
 	public void createSingleBoardEntry(MyBestScore currBestScore
 		, int currentRank)
     {
-        GameObject newBoardObj = MeldaVo.Instance.createGameObjectPrefab("Prefabs/Classic" + entryNodePrefabTextOnly, grid.gameObject.transform);
+        GameObject newBoardObj = GameHelper.Instance.createGameObjectPrefab("Prefabs/Classic" + entryNodePrefabTextOnly, grid.gameObject.transform);
 
         newBoardObj.transform.localScale = Vector3.one;
         

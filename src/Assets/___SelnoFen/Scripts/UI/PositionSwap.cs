@@ -69,7 +69,7 @@ public class PositionSwap : MonoBehaviour {
             themScore = tempPos.themData.displayName + ", " + tempPos.themData.value;
         }
 
-        MeldaVo.Log("Position swap triggered is " + tempPos.isSwapTriggered
+        GameHelper.Log("Position swap triggered is " + tempPos.isSwapTriggered
             + ". Me is " + meScore
             + "(" + tempPos.meData.rank + "," + tempPos.meDataUpdated.rank + ")."
             + " Them is " + themScore
@@ -269,7 +269,7 @@ public class PositionSwap : MonoBehaviour {
 
         if (PlayerDataManager.Instance.tempCurrentActiveFriends != null)
         {
-            bonusFactor = 1 + (MeldaVo.getFriendActiveBonusPercentage(PlayerDataManager.Instance.tempCurrentActiveFriends.Count) / 100f);
+            bonusFactor = 1 + (GameHelper.getFriendActiveBonusPercentage(PlayerDataManager.Instance.tempCurrentActiveFriends.Count) / 100f);
         }
 
         return bonusFactor;

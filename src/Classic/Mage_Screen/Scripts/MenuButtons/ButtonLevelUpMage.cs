@@ -41,7 +41,7 @@ public class ButtonLevelUpMage : MonoBehaviour
 						// Deduct the coins
 						PlayerDataManager playerDataMgr = PlayerDataManager.Instance;
 						playerDataMgr.playerData.coins -= mageMenuItem.getGameMage ().costToLevelUp ();
-						MeldaVo.Instance.updateCoinWalletOnMenuBar ();
+						GameHelper.Instance.updateCoinWalletOnMenuBar ();
 
             if (mageMenuItem.mageId == 1) {
             	prevStatus[0] = AchievementsManager.Instance.checkStatus(AchievementId.KEY_MAGE_PARIS_LEVEL_TIER1);
@@ -105,7 +105,7 @@ public class ButtonLevelUpMage : MonoBehaviour
         if (pdm.playerData.ftueTracker == 2) {
             if (mageMenuItem.getGameMage().currentLevel >= mageMenuItem.getGameMage().maxLevel) {
                 pdm.playerData.ftueTracker = 3;
-                MeldaVo.Log("FTUE flow over, player is now in Step 3.");
+                GameHelper.Log("FTUE flow over, player is now in Step 3.");
                 mageMenuItem.getMageList().refreshList();
                 List<GameMage> mages = getRevealedMagesFromMageLevelling(mageMenuItem.getGameMage().mageId);
                 if (mages != null) {
@@ -124,7 +124,7 @@ public class ButtonLevelUpMage : MonoBehaviour
         else if (pdm.playerData.ftueTracker == 4) {
             if (mageMenuItem.getGameMage().mageId == 2 && mageMenuItem.getGameMage().currentLevel >= mageMenuItem.getGameMage().maxLevel) {
                 pdm.playerData.ftueTracker = 5;
-                MeldaVo.Log("FTUE flow over, player is now in Step 5.");
+                GameHelper.Log("FTUE flow over, player is now in Step 5.");
                 mageMenuItem.getMageList().refreshList();
                 List<GameMage> mages = getRevealedMagesFromMageLevelling(mageMenuItem.getGameMage().mageId);
                 if (mages != null) {
@@ -136,7 +136,7 @@ public class ButtonLevelUpMage : MonoBehaviour
                     }
                 }
                 pdm.playerData.ftueTracker = 6;
-                MeldaVo.Log("FTUE flow over, player is now in Step 6.");
+                GameHelper.Log("FTUE flow over, player is now in Step 6.");
             }
         }
         else {
@@ -154,7 +154,7 @@ public class ButtonLevelUpMage : MonoBehaviour
     }
 
     void showFtueDialog1() {
-        GameObject dialog = MeldaVo.Instance.createGameObjectPrefab("Prefabs/Classic/FTUE/Ftue_Step02", GameObject.FindGameObjectWithTag("Modal").transform);
+        GameObject dialog = GameHelper.Instance.createGameObjectPrefab("Prefabs/Classic/FTUE/Ftue_Step02", GameObject.FindGameObjectWithTag("Modal").transform);
         dialog.transform.localScale = Vector3.one;
         dialog.transform.localPosition = Vector3.zero;
     }

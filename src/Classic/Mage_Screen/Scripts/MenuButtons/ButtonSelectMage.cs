@@ -39,7 +39,7 @@ public class ButtonSelectMage : MonoBehaviour
 						pdm.tempSelectedMage = mageMenuItem.getGameMage ();
                         pdm.savePlayerData();
 						
-						MeldaVo.Instance.updateBSBScore (pdm.tempSelectedMage.mageName.ToString (), 0);
+						GameHelper.Instance.updateBSBScore (pdm.tempSelectedMage.mageName.ToString (), 0);
 						AudioManager.playOneShot (AudioManager.Instance.getAudioBank ().charSelect);
 						mageMenuItem.playSelectionAnimation ();
 				}

@@ -33,7 +33,7 @@ public class ButtonUnlockMage : MonoBehaviour
 						// Deduct the coins
 						PlayerDataManager playerDataMgr = PlayerDataManager.Instance;
 						playerDataMgr.playerData.coins -= mageMenuItem.getGameMage ().costToUnlock ();
-						MeldaVo.Instance.updateCoinWalletOnMenuBar ();
+						GameHelper.Instance.updateCoinWalletOnMenuBar ();
 		
 						// Unlock this mage
 						MageManager.unlockMage (mageMenuItem.mageId);
@@ -102,7 +102,7 @@ public class ButtonUnlockMage : MonoBehaviour
             pdm.tempSelectedMage = mageMenuItem.getGameMage ();
             pdm.savePlayerData();
 						
-            MeldaVo.Instance.updateBSBScore (pdm.tempSelectedMage.mageName.ToString (), 0);
+            GameHelper.Instance.updateBSBScore (pdm.tempSelectedMage.mageName.ToString (), 0);
             AudioManager.playOneShot (AudioManager.Instance.getAudioBank ().charSelect);
             mageMenuItem.playSelectionAnimation ();
         }

@@ -410,7 +410,7 @@ public class CashShopManagerGooglePlay : MonoBehaviour {
 			float.TryParse(tempPriceString, NumberStyles.Any, CultureInfo.InvariantCulture, out itemCost);
 			
 			p.playerData.totalAmountSpent += itemCost;
-			MeldaVo.Log(" >>>>>>> Price Spend this time: " + itemCost + "  |   Price spend total: " + p.playerData.totalAmountSpent);
+			GameHelper.Log(" >>>>>>> Price Spend this time: " + itemCost + "  |   Price spend total: " + p.playerData.totalAmountSpent);
 			
 			string itemDisplayName = string.Empty;
 			
@@ -498,7 +498,7 @@ public class CashShopManagerGooglePlay : MonoBehaviour {
 		p.savePlayerData();
 		
 		DialogManager.Instance.showMessage("Success!", "You have successfully purchased \n[FFC21F]" + itemDisplayName + "[-]!");
-		MeldaVo.Instance.updateCoinWalletOnMenuBar();
+		GameHelper.Instance.updateCoinWalletOnMenuBar();
 
 		// Fire callback if there is one.
 		if (onProductPurchaseComplete != null) onProductPurchaseComplete(true, "Successfully purchased " + itemDisplayName + ".");

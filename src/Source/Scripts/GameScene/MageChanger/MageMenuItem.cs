@@ -157,7 +157,7 @@ public class MageMenuItem : MonoBehaviour {
 
 	private void loadAtlas(GameMage mage) {
 		try {
-			MeldaVo.Log("Loading mage atlas from: \"Mages/"+mage.atlas+"\"");
+			GameHelper.Log("Loading mage atlas from: \"Mages/"+mage.atlas+"\"");
 			GameObject temp = (GameObject)Instantiate(Resources.Load("Mages/"+mage.atlas, typeof(GameObject)));
 			if (temp != null) {
 				UIAtlas atlas = temp.GetComponent<UIAtlas>();
@@ -165,15 +165,15 @@ public class MageMenuItem : MonoBehaviour {
 					magePortrait.atlas = atlas;
 				}
 				else {
-					MeldaVo.LogError("Unable to load mage atlas component from \"Mages/"+mage.atlas+"\"");
+					GameHelper.LogError("Unable to load mage atlas component from \"Mages/"+mage.atlas+"\"");
 				}
 			}
 			else {
-				MeldaVo.LogError("Unable to load mage atlas from \"Mages/"+mage.atlas+"\"");
+				GameHelper.LogError("Unable to load mage atlas from \"Mages/"+mage.atlas+"\"");
 			}
 		}
 		catch (Exception e) {
-			MeldaVo.LogError("Error occurred loading mage atlas (menu)"+e.StackTrace);
+			GameHelper.LogError("Error occurred loading mage atlas (menu)"+e.StackTrace);
 		}
 	}
 

@@ -78,7 +78,7 @@ public class MageSelectorTable : MonoBehaviour {
 	void showFtueDialogs() {
 		// show ftue step to explore to unlock new mage
 		if (pdm.playerData.ftueTracker == 1) {
-			var modal = MeldaVo.Instance.createGameObjectPrefab("Prefabs/Classic/FTUE/Ftue_Step01", GameObject.FindGameObjectWithTag("Modal").transform);
+			var modal = GameHelper.Instance.createGameObjectPrefab("Prefabs/Classic/FTUE/Ftue_Step01", GameObject.FindGameObjectWithTag("Modal").transform);
 			modal.transform.localScale = Vector3.one;
 			modal.transform.localPosition = Vector3.zero;
 		}
@@ -92,7 +92,7 @@ public class MageSelectorTable : MonoBehaviour {
 	}
 	
 	MageMenuItem createEntry() {
-		GameObject obj = MeldaVo.Instance.createGameObjectPrefab("Prefabs/Classic/MageMenuItem", table.gameObject.transform);
+		GameObject obj = GameHelper.Instance.createGameObjectPrefab("Prefabs/Classic/MageMenuItem", table.gameObject.transform);
 		obj.transform.localScale = Vector3.one;
 		obj.transform.localPosition = Vector3.zero;
 		

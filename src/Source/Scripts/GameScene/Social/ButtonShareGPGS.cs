@@ -34,7 +34,7 @@ public class ButtonShareGPGS : MonoBehaviour {
 		}
 		else {
 			DialogManager.Instance.showMessage("Share Cancelled", "Your message was not shared. Try again later!");
-			MeldaVo.LogError(" G+ Share Unsuccessful: "+message);
+			GameHelper.LogError(" G+ Share Unsuccessful: "+message);
 		}
 	}
 }

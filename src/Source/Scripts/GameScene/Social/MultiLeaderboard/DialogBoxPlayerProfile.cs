@@ -27,7 +27,7 @@ public class DialogBoxPlayerProfile : MonoBehaviour {
 	void Update () {
 		refreshCounter += Time.deltaTime;
 		if (refreshCounter >= timeToRefresh) {
-			MeldaVo.Instance.refreshPanel(parentPanel);
+			GameHelper.Instance.refreshPanel(parentPanel);
 			refreshCounter = 0f;
 		}
 	}

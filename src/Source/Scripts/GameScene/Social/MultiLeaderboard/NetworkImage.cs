@@ -46,9 +46,9 @@ public class NetworkImage : MonoBehaviour {
 		}
 
 		string fullPath = Application.persistentDataPath + "/" + cacheKey + ".png";
-		if (MeldaVo.isFileExists(fullPath))
+		if (GameHelper.isFileExists(fullPath))
 		{
-			showImage(MeldaVo.loadPng(fullPath));
+			showImage(GameHelper.loadPng(fullPath));
 			return;
 		}
 
@@ -72,14 +72,14 @@ public class NetworkImage : MonoBehaviour {
 
 		if (www.error != null)
 		{
-			MeldaVo.LogError("NetworkImage: " + url + " " + www.error);
+			GameHelper.LogError("NetworkImage: " + url + " " + www.error);
 			showDefaultImage();
 			yield break;
 		}
 
 		if (cacheKey != null)
 		{
-			MeldaVo.savePng(cacheKey, www.bytes);
+			GameHelper.savePng(cacheKey, www.bytes);
 		}
 
 		showImage(www.bytes);

@@ -59,7 +59,7 @@ public class ButtonChallengeAcceptCancel : ButtonGoToScene {
 				break;
 			}
 		} catch (System.Exception ex) {
-			MeldaVo.LogError("ButtonChallengeAcceptCancel error: " + ex.Message);
+			GameHelper.LogError("ButtonChallengeAcceptCancel error: " + ex.Message);
 		}
 	}
 	

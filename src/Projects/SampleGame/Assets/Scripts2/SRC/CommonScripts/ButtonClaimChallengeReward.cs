@@ -35,7 +35,7 @@ public class ButtonClaimChallengeReward : MonoBehaviour {
 
 		DialogManager.Instance.showCoinsAward(status, "You've been awarded [F7B346]" + coins + " Coins[-]!");
 		PlayerDataManager.Instance.playerData.coins += coins;
-		MeldaVo.Instance.updateCoinWalletOnMenuBar();
+		GameHelper.Instance.updateCoinWalletOnMenuBar();
 
 		challengeEntryNode.getChallengeData().setState(ChallengeState.EXPIRED);
 		PlayerDataManager.Instance.savePlayerData();

@@ -60,7 +60,7 @@ public class ButtonLoginGPGSChallengeSelector : MonoBehaviour {
 	}
 	
 	private void authenticationFailedEvent(string error) {
-		MeldaVo.LogError("GPGS Login Error: " + error);
+		GameHelper.LogError("GPGS Login Error: " + error);
 		
 		DialogManager.Instance.showMessage("Login error", "Oops! Login was unsuccessful. Check your network connection and try again later!");
 	}

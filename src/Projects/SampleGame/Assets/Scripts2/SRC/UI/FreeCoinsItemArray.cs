@@ -23,7 +23,7 @@ public class FreeCoinsItemArray : MonoBehaviour {
 			talkTimeRewardsItem.SetActive(false);
 			freeCoinsBackgroundFrame.width = 520;
 			
-			MeldaVo.Instance.getUserCountry();
+			GameHelper.Instance.getUserCountry();
 		} else if (string.Compare(PlayerDataManager.Instance.playerData.countryCode, "in") == 0 && PlayerDataManager.Instance.lpShowTTR.Value == true) {
 			talkTimeRewardsItem.SetActive(true);
 			freeCoinsBackgroundFrame.width = 690;

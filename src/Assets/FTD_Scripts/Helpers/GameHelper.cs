@@ -10,14 +10,14 @@ using Holoville.HOTween.Core;
 using System.Net;
 using LeanplumSDK;
 
-public class MeldaVo : MonoBehaviour 
+public class GameHelper : MonoBehaviour 
 {	
 	private string goToSceneName;
 	private bool isNotificationRepeatedSet = false;
 	private List<Action<string>> onGetUserCountryCompleteCallback = new List<Action<string>>();
 	
-    private static MeldaVo instance = null;
-    public static MeldaVo Instance
+    private static GameHelper instance = null;
+    public static GameHelper Instance
     {
         get 
 		{
@@ -25,8 +25,8 @@ public class MeldaVo : MonoBehaviour
 	        if( instance == null )
 	        {
 	            GameObject obj = new GameObject();
-	            instance = obj.AddComponent<MeldaVo>();
-	            instance.name = "singleton_meldavo";
+	            instance = obj.AddComponent<GameHelper>();
+	            instance.name = "singleton_gamehelper";
 	            DontDestroyOnLoad(obj);
 	        }
 	       	return instance;	
@@ -553,7 +553,7 @@ public class MeldaVo : MonoBehaviour
             gPlusName = PlayGameServices.getLocalPlayerInfo().name;
         }
         
-        string country = MeldaVo.Instance.isUserFromIndia() ? "i" : "g";
+        string country = GameHelper.Instance.isUserFromIndia() ? "i" : "g";
         string game = 10.ToString();
         string phoneNum = string.IsNullOrEmpty(playerManager.playerData.accountPhoneNumber) ? string.Empty : playerManager.playerData.accountPhoneNumber;
         
