@@ -1084,7 +1084,7 @@ public class ClassicGame : MonoBehaviour
 	
 	public void onAnimationCompleteTileRegeneration(TweenEvent e)
 	{
-		int id = (int)((object[]) e.parms)[0];
+		int id = (int)e.parms[0];
 
 		onAnimationCompleteTileRegeneration (id);
 	}
@@ -1093,11 +1093,11 @@ public class ClassicGame : MonoBehaviour
 	{
 		int tileIndexInSelection = -1;
 		
-		if (selectedTiles[0] == (int)tileID)
+		if (selectedTiles[0] == tileID)
 		{
 			tileIndexInSelection = 0;
 		}
-		else if (selectedTiles[1] == (int)tileID)
+		else if (selectedTiles[1] == tileID)
 		{
 			tileIndexInSelection = 1;
 		}
@@ -1238,7 +1238,7 @@ public class ClassicGame : MonoBehaviour
 	
 	public void onCameraJitterComplete(TweenEvent e)
 	{
-		GameObject cameraObject = (GameObject)((object[]) e.parms)[0];
+		GameObject cameraObject = (GameObject)e.parms[0];
 		Vector3 pos = cameraObject.transform.localPosition;
 		pos.x = 0;
 		pos.y = 0;
@@ -1761,7 +1761,7 @@ public class ClassicGame : MonoBehaviour
 	
 	public void onAnimationCompleteMatchError(TweenEvent e)
 	{
-		int id = (int)((object[]) e.parms)[0];
+		int id = (int)e.parms[0];
 		toggleTileSelection(id);
 		Tile tile = getTileByGridID(id);
 		tile.eventReceiverStatus = Tile.EventReceiverStatus.Active;

@@ -143,7 +143,7 @@ public class ScoreoidManager : MonoBehaviour {
 					GameHelper.Log("GetPlayer RemoteOutput: " + output);
 			    	
 					try{
-						ScoreoidSetResponse response = (ScoreoidSetResponse)JsonConvert.DeserializeObject<ScoreoidSetResponse>(ScoreoidManager.Decrypt(output));
+						ScoreoidSetResponse response = JsonConvert.DeserializeObject<ScoreoidSetResponse>(ScoreoidManager.Decrypt(output));
 						if (completeFunc != null){
 							completeFunc("100", www.error, response);//Response code means OK.
 						}
@@ -213,7 +213,7 @@ public class ScoreoidManager : MonoBehaviour {
 					GameHelper.Log("GetPlayer RemoteOutput: " + output);
 			    	
 					try{
-						ScoreoidGetPlayerResponse[] response = (ScoreoidGetPlayerResponse[])JsonConvert.DeserializeObject<ScoreoidGetPlayerResponse[]>(ScoreoidManager.Decrypt(output));
+						ScoreoidGetPlayerResponse[] response = JsonConvert.DeserializeObject<ScoreoidGetPlayerResponse[]>(ScoreoidManager.Decrypt(output));
 						if (response != null && response.Length > 0){
 							if (completeFunc != null){
 								completeFunc("100", www.error, response[0].Player);//Response code means OK.
@@ -304,7 +304,7 @@ public class ScoreoidManager : MonoBehaviour {
 					string output = (www.error==null )? www.text : null;
 					GameHelper.Log("RemoteOutput: " + output);
 					try{
-						ScoreoidSetResponse response = (ScoreoidSetResponse)JsonConvert.DeserializeObject<ScoreoidSetResponse>(ScoreoidManager.Decrypt(output));
+						ScoreoidSetResponse response = JsonConvert.DeserializeObject<ScoreoidSetResponse>(ScoreoidManager.Decrypt(output));
 						if (completeFunc != null){
 							completeFunc("100", www.error, response);//Response code means OK.
 						}
@@ -387,7 +387,7 @@ public class ScoreoidManager : MonoBehaviour {
 					string output = (www.error==null )? www.text : null;
 					GameHelper.Log("RemoteOutput: " + output);
 					try{
-						ScoreoidPlayerScore[] response = (ScoreoidPlayerScore[])JsonConvert.DeserializeObject<ScoreoidPlayerScore[]>(ScoreoidManager.Decrypt(output));
+						ScoreoidPlayerScore[] response = JsonConvert.DeserializeObject<ScoreoidPlayerScore[]>(ScoreoidManager.Decrypt(output));
 						if (completeFunc != null){
 							completeFunc("100", www.error, response);//Response code means OK.
 						}
@@ -490,7 +490,7 @@ public class ScoreoidManager : MonoBehaviour {
 					string output = (www.error==null )? www.text : null;
 					GameHelper.Log("RemoteOutput: " + output);
 					try{
-						ScoreoidPlayerScore[] response = (ScoreoidPlayerScore[])JsonConvert.DeserializeObject<ScoreoidPlayerScore[]>(ScoreoidManager.Decrypt(output));
+						ScoreoidPlayerScore[] response = JsonConvert.DeserializeObject<ScoreoidPlayerScore[]>(ScoreoidManager.Decrypt(output));
 						if (response != null && response.Length>0){
 							if (completeFunc != null){
 								completeFunc("100", www.error, response[0], dateRange);//Response code means OK.
@@ -592,7 +592,7 @@ public class ScoreoidManager : MonoBehaviour {
 					string output = (www.error==null )? www.text : null;
 					GameHelper.Log("RemoteOutput: " + output);
 					try{
-						ScoreoidPlayerRank response = (ScoreoidPlayerRank)JsonConvert.DeserializeObject<ScoreoidPlayerRank>(ScoreoidManager.Decrypt(output));
+						ScoreoidPlayerRank response = JsonConvert.DeserializeObject<ScoreoidPlayerRank>(ScoreoidManager.Decrypt(output));
 						if (response != null){
 							if (completeFunc != null){
 								completeFunc("100", www.error, response.rank);//Response code means OK.
@@ -695,7 +695,7 @@ public class ScoreoidManager : MonoBehaviour {
 					string output = (www.error==null )? www.text : null;
 					GameHelper.Log("RemoteOutput: " + output);
 					try{
-						ScoreoidPlayerScore[] response = (ScoreoidPlayerScore[])JsonConvert.DeserializeObject<ScoreoidPlayerScore[]>(ScoreoidManager.Decrypt(output));
+						ScoreoidPlayerScore[] response = JsonConvert.DeserializeObject<ScoreoidPlayerScore[]>(ScoreoidManager.Decrypt(output));
 						if (completeFunc != null){
 							completeFunc("100", www.error, response);//Response code means OK.
 						}
@@ -746,7 +746,7 @@ public class ScoreoidManager : MonoBehaviour {
 		ht.Add("fbid", 0);
 		
 		if(sPlayerScore.Score.data != null){
-			ScoreoidScoreCustomData customData = (ScoreoidScoreCustomData)JsonConvert.DeserializeObject<ScoreoidScoreCustomData>(sPlayerScore.Score.data.ToString());
+			ScoreoidScoreCustomData customData = JsonConvert.DeserializeObject<ScoreoidScoreCustomData>(sPlayerScore.Score.data.ToString());
 			
 			if(customData != null){
 				if(customData.profile_pic != null){

@@ -919,7 +919,7 @@ public class GameHelper : MonoBehaviour
 	
     private void onTweenEnd(TweenEvent e)
     {
-        GameObject obj = (GameObject)((object[])e.parms)[0];
+        GameObject obj = (GameObject)e.parms[0];
         Destroy(obj);
     }
     

@@ -40,7 +40,7 @@ public class GameMage {
 			if(requiresMage == -1){
 				return true;
 			}else if(pdm.tempMageLibrary.ContainsKey(requiresMage)){
-				int checkLevel = (int)pdm.tempMageLibrary[requiresMage].currentLevel;
+				int checkLevel = pdm.tempMageLibrary[requiresMage].currentLevel;
 				if(checkLevel >= requiredLevel){
 					return true;
 				}else{
@@ -108,7 +108,7 @@ public class GameMage {
 			float amountPerLevel = 0;
 			float.TryParse(ablDataDict["amountPerLevel"], out amountPerLevel);
 			if(ability.ContainsKey("matchEssenceBonus")){
-				float resultValue = (float)(valueBonus + (amountPerLevel*(float)currentLevel));
+				float resultValue = valueBonus + (amountPerLevel*(float)currentLevel);
 				desc = GameHelper.replaceStringVarsWithValues(abilityDescription, "{VALUE}", resultValue.ToString());
 			}else{
 				int resultValue = (int)(valueBonus + (amountPerLevel*(float)currentLevel));

@@ -230,7 +230,7 @@ public sealed class MageManager {
 				customLevel = true;
 				//Max Level Check
 				if(pdm.tempMageLibrary.ContainsKey(mageCD.mageId)){
-					int maxLevel = (int)pdm.tempMageLibrary[mageCD.mageId].maxLevel;
+					int maxLevel = pdm.tempMageLibrary[mageCD.mageId].maxLevel;
 					mageCD.currentLevel = mageCD.currentLevel > maxLevel? maxLevel : mageCD.currentLevel;
 				}
 				updatedLevel = mageCD.currentLevel;
