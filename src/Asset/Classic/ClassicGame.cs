@@ -810,8 +810,7 @@ public class ClassicGame : MonoBehaviour
 	
 	public Tile getTileByGridID(int gridID)
 	{
-		Tile tile = tileNodes[gridID];
-		return tile;
+		return tileNodes[gridID];
 	}
 
 	private void updateOrbsActiveCount(int appendValue)

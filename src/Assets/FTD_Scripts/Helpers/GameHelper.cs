@@ -690,9 +690,7 @@ public class GameHelper : MonoBehaviour
     
     public Vector2 getSpriteHalfDimension(GameObject obj)
     {
-        tk2dSprite sprite = obj.GetComponent<tk2dSprite>();
-        
-        return getSpriteHalfDimension(sprite);
+        return getSpriteHalfDimension(obj.GetComponent<tk2dSprite>());
     }
 
     public Vector2 getSpriteHalfDimension(tk2dSprite obj)
@@ -838,8 +836,7 @@ public class GameHelper : MonoBehaviour
     
     public static string replaceStringVarsWithValues(string str, string strToken, string strValue)
     {
-    	string newstr = str.Replace(strToken, strValue);
-    	return newstr;
+    	return str.Replace(strToken, strValue);
     }
     
     public static void savePng(string filename, byte[] pngData, bool forceOverwrite = false)
@@ -866,8 +863,7 @@ public class GameHelper : MonoBehaviour
     public static int getFriendActiveBonusPercentage(int friendCount)
     {
         friendCount = Mathf.Min(friendCount, 5);
-        int friendBonus = 3 * friendCount;
-        return friendBonus;
+        return 3 * friendCount;
     }
 
     public void showFloatyScore(Transform tileTransform, Transform uiMainAnchorTransform, int score, Color textColor)

@@ -34,9 +34,7 @@ public class ChallengeManager : MonoBehaviour {
 	{
         try
         {
-            List<ChallengePotentialOpponentData> results = JsonConvert.DeserializeObject<List<ChallengePotentialOpponentData>> (str);
-            
-            return results;
+            return JsonConvert.DeserializeObject<List<ChallengePotentialOpponentData>> (str);
         }
         catch (JsonSerializationException e)
         {
@@ -171,8 +169,7 @@ public class ChallengeManager : MonoBehaviour {
         for(int i=0; i<4; i++)
             digits4 = digits4 + UnityEngine.Random.Range(0,10);
         
-        string nick = "Player_"+digits4;
-        return nick;
+        return "Player_"+digits4;
     }
     
     public void sendChallengeNotification(ChallengeData cData)
@@ -375,13 +372,6 @@ public class ChallengeManager : MonoBehaviour {
     private string getNewChallengeId()
     {        
         int weekId = TournamentChecker.GetTournamentIDFromDateTime(DateTime.UtcNow);
-        
-        int sentChallenges = 0;
-        for(int i=0; i<pdm.playerData.challengeData.Count; i++)
-        {
-            if(pdm.playerData.challengeData[i].challengeType == ChallengeType.Sent)
-                sentChallenges++;
-        }
         
         string newChallId = weekId.ToString() +"_"+ pdm.playerData.challengeStatSentLifetime.ToString();
         GameHelper.Log(" >> Generated new challenge id: " + newChallId);

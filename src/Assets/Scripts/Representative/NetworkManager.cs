@@ -133,8 +133,6 @@ public class NetworkManager
 			{
 				var response = JsonConvert.DeserializeObject<ServerResponse>(output);
 
-				var statusCode = response.status.code;
-
 				if (completeFunc != null)
 					completeFunc(response.status.code.ToString(), www.error, response.data);
 			}

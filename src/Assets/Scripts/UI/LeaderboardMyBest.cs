@@ -14,13 +14,10 @@ public class MyBestScoreDesc : IComparer<MyBestScore>
 {
     public int Compare(MyBestScore x, MyBestScore y)
     {
-        MyBestScore x1 = x;
-        MyBestScore y1 = y;
-
-        if (x1.score > y1.score)
+        if (x.score > y.score)
             return -1;
 
-        if (x1.score < y1.score)
+        if (x.score < y.score)
             return 1;
 
         return 0;

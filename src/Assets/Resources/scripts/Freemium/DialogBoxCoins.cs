@@ -17,10 +17,7 @@ public class DialogBoxCoins : DialogBox {
 		icon.spriteName = "SHOP_ICON_COIN_SMALL";
 		icon.MakePixelPerfect();
 		
-		string titleStr = title;
-		string bodyStr = body;
-		
-		updateInfo(titleStr, bodyStr);
+		updateInfo(title, body);
 	}
 	
 	public override void updateInfo (string titleStr, string bodyStr) {

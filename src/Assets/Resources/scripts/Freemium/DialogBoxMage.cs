@@ -16,10 +16,7 @@ public class DialogBoxMage : DialogBox {
 		mageLoader.loadMage(mage);
 		mageLoader.loadSprite(MageLoaderGame.SpriteState.Normal);
 		
-		string titleStr = title;
-		string bodyStr = body;
-		
-		updateInfo(titleStr, bodyStr);
+		updateInfo(title, body);
 	}
 	
 	public override void updateInfo (string titleStr, string bodyStr) {

@@ -14,10 +14,7 @@ public class DialogBoxMageUpgrades : DialogBox {
 	}
 	
 	public void setInfo (string title, string body) {
-		string titleStr = title;
-		string bodyStr = body;
-		
-		updateInfo(titleStr, bodyStr);
+		updateInfo(title, body);
 		
 		gameObject.transform.localPosition = new Vector3(0f, -108f, 0f);
 	}

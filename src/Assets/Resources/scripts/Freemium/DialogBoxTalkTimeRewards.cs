@@ -21,10 +21,7 @@ public class DialogBoxTalkTimeRewards : DialogBox {
 		icon.width = 151;
 		icon.height = 151;
 
-		string titleStr = title;
-		string bodyStr = body;
-		
-		updateInfo(titleStr, bodyStr);
+		updateInfo(title, body);
 	}
 	
 	public override void updateInfo (string titleStr, string bodyStr) {

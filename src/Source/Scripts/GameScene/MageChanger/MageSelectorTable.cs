@@ -96,9 +96,7 @@ public class MageSelectorTable : MonoBehaviour {
 		obj.transform.localScale = Vector3.one;
 		obj.transform.localPosition = Vector3.zero;
 		
-		MageMenuItem mageItem = (MageMenuItem)obj.GetComponentInChildren<MageMenuItem>();
-		
-		return mageItem;
+		return obj.GetComponentInChildren<MageMenuItem>();
 	}
 	
 	public bool setMageAsSelected(int mageId) {

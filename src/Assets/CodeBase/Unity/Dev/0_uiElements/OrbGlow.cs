@@ -35,16 +35,14 @@ public class OrbGlow : MonoBehaviour
 			currAnimationTimer += tDelta/maxAnimationTimerGoToActive;			
 
 			currAnimationTimer = (currAnimationTimer > 1f) ? 1f : currAnimationTimer;
-			float normalizedLerp = currAnimationTimer;
-			gameObject.transform.localPosition = Vector3.Lerp(neutralPos, activePos,normalizedLerp);
+			gameObject.transform.localPosition = Vector3.Lerp(neutralPos, activePos,currAnimationTimer);
 		}
 		else
 		{
 			currAnimationTimer -= tDelta/maxAnimationTimerGoToNeutral;
 			currAnimationTimer = (currAnimationTimer < 0f) ? 0f : currAnimationTimer;
-			float normalizedLerp = currAnimationTimer;
 			
-			gameObject.transform.localPosition = Vector3.Lerp(neutralPos, activePos,normalizedLerp);
+			gameObject.transform.localPosition = Vector3.Lerp(neutralPos, activePos,currAnimationTimer);
 		}		
 	}	
 }
