@@ -22,7 +22,7 @@ public class TtrRewardsManager : MonoBehaviour {
 			{
 				GameObject go = new GameObject();
 				instance = go.AddComponent<TtrRewardsManager>();
-				instance.shareButton = go.gameObject.AddComponent<ButtonShareGPGS>();
+				instance.shareButton = go.AddComponent<ButtonShareGPGS>();
 				go.name = "singleton_ttrrewardsmanager";
 				DontDestroyOnLoad(go);
 			}
@@ -69,7 +69,7 @@ public class TtrRewardsManager : MonoBehaviour {
 			msg+="===================== Mage 2 : "+mageStatus+"\n";
 			
 			//check mage 3
-			mageStatus = getEngagementStatus(3, 6, twiggyRewardId);;
+			mageStatus = getEngagementStatus(3, 6, twiggyRewardId);
 			if(mageStatus == 100) {
 				engagementToTrigger = 6;
 			}

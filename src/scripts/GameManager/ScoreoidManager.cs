@@ -27,7 +27,7 @@ public class ScoreoidManager : MonoBehaviour {
 			if(instance == null){
 				GameObject go = new GameObject();
 				instance = go.AddComponent<ScoreoidManager>();
-				go.name = "singleton_" + "scoreoidmanager";
+				go.name = "singleton_scoreoidmanager";
 				
 				DontDestroyOnLoad(go);
 			}

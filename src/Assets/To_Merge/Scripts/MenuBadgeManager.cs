@@ -8,7 +8,7 @@ public class MenuBadgeManager : MonoBehaviour
             if (instance == null) {
                 var obj = new GameObject();
                 instance = obj.AddComponent<MenuBadgeManager>();
-				obj.name = "singleton_" + "menubadgemanager";
+				obj.name = "singleton_menubadgemanager";
                 DontDestroyOnLoad(obj);
             }
             return instance;
