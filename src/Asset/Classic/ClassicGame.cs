@@ -253,7 +253,7 @@ public class ClassicGame : MonoBehaviour
 				
 				updateComboLabel(gameStats.comboCount, Time.deltaTime);
 				
-				if (gameStats.orbsInEffect >= 3)
+				if (gameStats.orbsInEffect >= GameSettings.maxAmountOfOrbs)
 				{
 					gameStats.triColorTimeTotal += Time.deltaTime;
 				}
@@ -493,7 +493,7 @@ public class ClassicGame : MonoBehaviour
 			for (int i = 0; i < gridNodes.Length; i++)
 			{
 				Tile tile = getTileByGridID(i);
-				if (tile.tileValue > 0 && tile.tileValue < 3)
+				if (tile.tileValue > 0 && tile.tileValue < GameSettings.maxTileLevelBeforeOrb)
 				{
 					AudioManager.playOneShot(audioBank.combo[0]);
 					int tileId = tile.id;
@@ -516,7 +516,7 @@ public class ClassicGame : MonoBehaviour
 		for (int i = 0; i < gridNodes.Length; i++)
 		{
 			Tile tile = getTileByGridID(i);
-			if (tile.tileValue >= 3)
+			if (tile.tileValue >= GameSettings.maxTileLevelBeforeOrb)
 			{
 				detectedStardTilesList.Add(tile);
 			}
@@ -1171,7 +1171,7 @@ public class ClassicGame : MonoBehaviour
 			switch(tileColor)
 			{
 				case (Tile.TileColor.Red):
-					if (gameStats.orbsInEffect < 3)
+					if (gameStats.orbsInEffect < GameSettings.maxAmountOfOrbs)
 					{
 						AudioManager.playOneShot(audioBank.starEffectRed);
 					}
@@ -1183,7 +1183,7 @@ public class ClassicGame : MonoBehaviour
 	                fusionEffectRed.transform.localPosition = new Vector3(0, 0, -0.1f);
 					break;
 				case Tile.TileColor.Green:
-					if (gameStats.orbsInEffect < 3)
+					if (gameStats.orbsInEffect < GameSettings.maxAmountOfOrbs)
 					{
 						AudioManager.playOneShot(audioBank.starEffectGreen);
 					}
@@ -1195,7 +1195,7 @@ public class ClassicGame : MonoBehaviour
 	                fusionEffectGreen.transform.localPosition = new Vector3(0, 0, -0.1f);
 					break;
 				case Tile.TileColor.Blue:
-					if (gameStats.orbsInEffect < 3)
+					if (gameStats.orbsInEffect < GameSettings.maxAmountOfOrbs)
 					{
 						AudioManager.playOneShot(audioBank.starEffectBlue);
 					}
@@ -1290,7 +1290,7 @@ public class ClassicGame : MonoBehaviour
 	{
 		int templeAuraBonusScoreToReturn = 0;
 		
-		if (gameStats.orbsInEffect >= 3)
+		if (gameStats.orbsInEffect >= GameSettings.maxAmountOfOrbs)
 		{
 			int totalBaseBonusScore = 1000;
 			if (isBoosterEnabled(ShopItemType.FusionFrenzyBooster))
@@ -1509,7 +1509,7 @@ public class ClassicGame : MonoBehaviour
 
 				if (colorActive == Tile.TileColor.All) //Trigger at 3 orbs
 				{
-					if (gameStats.orbsInEffect >= 3)
+					if (gameStats.orbsInEffect >= GameSettings.maxAmountOfOrbs)
 					{
 						int.TryParse(abilityData["valueBonus"], out comboAccelerationAmount);
 
