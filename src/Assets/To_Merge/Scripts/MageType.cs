@@ -3,6 +3,6 @@
 /// </summary>
 public static class MageType
 {
-	public const int Up_2 = 2;	// Toffee
-	public const int Back = 6;	// Ashera
+	public const int Toffee = 2;
+	public const int Ashera = 6;
 }

@@ -142,9 +142,9 @@ public class ShopItemBooster : ShopItem
 			{
 				case ShopItemType.TimeBooster:
 				case ShopItemType.PowerupDurationBooster:
-					if(this.pdm.tempMageLibrary.ContainsKey(MageType.Up_2))
+					if(this.pdm.tempMageLibrary.ContainsKey(MageType.Toffee))
 					{
-						playerLevel = this.pdm.tempMageLibrary[MageType.Up_2].currentLevel;
+						playerLevel = this.pdm.tempMageLibrary[MageType.Toffee].currentLevel;
 						if(playerLevel >= 3)	//Toffee...
 						{
 							this.isAvailable = true;
@@ -167,9 +167,9 @@ public class ShopItemBooster : ShopItem
 					}
 					break;
 				case ShopItemType.HurrahBooster:
-					if(this.pdm.tempMageLibrary.ContainsKey(MageType.Back))
+					if(this.pdm.tempMageLibrary.ContainsKey(MageType.Ashera))
 					{
-						playerLevel = this.pdm.tempMageLibrary[MageType.Back].currentLevel;
+						playerLevel = this.pdm.tempMageLibrary[MageType.Ashera].currentLevel;
 						if(playerLevel >= 10)	//Ashera...
 						{
 							this.isAvailable = true;
