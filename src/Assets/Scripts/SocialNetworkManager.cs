@@ -135,9 +135,9 @@ public class SocialNetworkManager : MonoBehaviour {
         this.getTournamentInfoFromServerHandler = completionHandler;
 		StartCoroutine(NetworkManager.postRequestRaw("http://www.timeapi.org/utc/now.json", onGetTournamentInfoFromServerComplete, null));
     }
-	private void onGetTournamentInfoFromServerComplete(string statusCode, string isError, string json){
-		if(!statusCode.Equals("100") || isError != null){
-            if (this.getTournamentInfoFromServerHandler != null) { this.getTournamentInfoFromServerHandler(statusCode + " " + isError, null); }
+	private void onGetTournamentInfoFromServerComplete(string statusCode, string error, string json){
+		if(!statusCode.Equals("100") || error != null){
+            if (this.getTournamentInfoFromServerHandler != null) { this.getTournamentInfoFromServerHandler(statusCode + " " + error, null); }
 			return;
 		}
 		

@@ -104,7 +104,7 @@ public class LeaderboardMyBest : MonoBehaviour
 	
 	}
 	
-	public void initializeLeaderboard(List<MyBestScore> facebookFriendList)
+	public void initializeLeaderboard(List<MyBestScore> bestScores)
     {
         if (grid == null)
         {
@@ -114,9 +114,9 @@ public class LeaderboardMyBest : MonoBehaviour
         deleteAllEntries();
 
 
-        if (facebookFriendList != null)
+        if (bestScores != null)
         {
-            if (facebookFriendList.Count == 0)
+            if (bestScores.Count == 0)
             {
                 toggleMessage(false, "You don't have any recorded scores currently!");
             }
@@ -124,12 +124,12 @@ public class LeaderboardMyBest : MonoBehaviour
             {
                 toggleMessage(false, string.Empty);
 
-                facebookFriendList.Sort(new MyBestScoreDesc());
+                bestScores.Sort(new MyBestScoreDesc());
 
-                for (int i = 0; i < facebookFriendList.Count; ++i)
+                for (int i = 0; i < bestScores.Count; ++i)
                 {
                     int currentIndex = i + 1;
-                    createSingleBoardEntry(facebookFriendList[i], currentIndex);
+                    createSingleBoardEntry(bestScores[i], currentIndex);
                 }
             }
         }

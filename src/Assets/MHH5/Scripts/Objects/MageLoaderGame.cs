@@ -43,9 +43,9 @@ public class MageLoaderGame : MonoBehaviour{
 			//Sprite Atlas
 			GameObject atlasPrefab = (GameObject)Resources.Load("Mages/"+mage.atlas, typeof(GameObject));
 			if(atlasPrefab != null){
-				UIAtlas ntlas = atlasPrefab.GetComponent<UIAtlas>();
-				if(ntlas != null){
-					mageSprite.atlas = ntlas;
+				UIAtlas atlas = atlasPrefab.GetComponent<UIAtlas>();
+				if(atlas != null){
+					mageSprite.atlas = atlas;
 				}else{
 					GameHelper.LogError("Unable to load mage atlas component from \"Mages/"+mage.atlas+"\"");
 				}
