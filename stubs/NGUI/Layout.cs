@@ -44,10 +44,7 @@ public class UIGrid : MonoBehaviour
 
 public class UITable : MonoBehaviour
 {
-	public enum Direction { Down }
-
 	public int columns = 0;
-	public Direction direction = Direction.Down;
 	public Vector2 padding = Vector2.zero;
 
 	// Places the active children in order by the size of their widgets: a row of `columns` (0 = one row),
@@ -77,8 +74,7 @@ public class UITable : MonoBehaviour
 			Vector3 center = Vector3.Scale(bounds[i].center, scale);
 			Vector3 pos = t.localPosition;
 			pos.x = xOffset + padding.x + extents.x - center.x;
-			if (direction == Direction.Down) pos.y = -yOffset - padding.y - extents.y - center.y;
-			else pos.y = yOffset + padding.y + extents.y - center.y;
+			pos.y = -yOffset - padding.y - extents.y - center.y;
 			t.localPosition = pos;
 			xOffset += colWidth[i % cols] + padding.x * 2f;
 			if ((i + 1) % cols == 0)

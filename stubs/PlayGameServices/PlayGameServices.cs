@@ -37,9 +37,8 @@ public static class PlayGameServices {
 
 	public static GPGPlayerInfo getLocalPlayerInfo() {
 		if (!signedIn) return null;
-		PlayerRecord local = PlayersFile.Load().local;
 		GPGPlayerInfo info = new GPGPlayerInfo();
-		info.name = local.name;
+		info.name = PlayersFile.Load().local.name;
 		return info;
 	}
 

@@ -96,7 +96,7 @@ namespace UnityEngine
 
 	public struct LayerMask
 	{
-		// Unity's built-in layers, then the game's from 8 up (LayerMask.AddLayer, or the first NameToLayer call).
+		// Unity's built-in layers, then the game's from 8 up (at the first NameToLayer call).
 		static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI", null, null,
 			null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null,
 			null, null, null, null, null, null, null, null };
@@ -110,12 +110,12 @@ namespace UnityEngine
 		public static int NameToLayer(string layerName) { return AddLayer(layerName); }
 
 		// The layer of that name, given the next free number from 8 if it has none yet (-1 when all are taken).
-		public static int AddLayer(string layerName)
+		static int AddLayer(string layerName)
 		{
 			if (string.IsNullOrEmpty(layerName)) return -1;
 			int index = Array.IndexOf(names, layerName);
 			if (index >= 0) return index;
-			for (int i = 8; i < 32; i++)
+			for (int i = 8; i < names.Length; i++)
 				if (names[i] == null) { names[i] = layerName; return i; }
 			return -1;
 		}

@@ -20,7 +20,7 @@ namespace UnityEngine
 		string errorText;
 		byte[] body = new byte[0];
 
-		public WWW(string url) : this(url, (WWWForm)null) { }
+		public WWW(string url) : this(url, null) { }
 
 		public WWW(string url, WWWForm form)
 		{

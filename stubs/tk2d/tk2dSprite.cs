@@ -5,8 +5,8 @@ public class tk2dBaseSprite : MonoBehaviour
 {
 	Color _color = Color.white;
 
-	// The sprite's box in its local space (the real one comes from the sprite's mesh); the host sets it.
-	public Bounds bounds = new Bounds(Vector3.zero, Vector3.zero);
+	// The sprite's box in its local space: the real one comes from the sprite's mesh, and with nothing drawn it is empty.
+	Bounds bounds = new Bounds(Vector3.zero, Vector3.zero);
 
 	public Color color { get { return _color; } set { _color = value; } }
 
