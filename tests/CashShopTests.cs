@@ -171,6 +171,6 @@ namespace MagicTemple.Tests {
 			Assert.True(AskedForUpgrades());
 		}
 
-		bool AskedForUpgrades() => Output.Contains("scene: upgrades") || Output.Contains("scene not built: upgrades");
+		bool AskedForUpgrades() => Output.Contains("scene: upgrades");
 	}
 }

@@ -54,7 +54,7 @@ namespace MagicTemple.Tests {
 
 		static bool Shows(string path, string text) => Show().Contains(path + "  label: " + text + "\n");
 
-		bool AskedFor(string scene) => Output.Contains("scene: " + scene + "\n") || Output.Contains("scene not built: " + scene + "\n");
+		bool AskedFor(string scene) => Output.Contains("scene: " + scene + "\n");
 
 		[Fact]
 		public void ChallengeWaitingInThePlayersFileArrivesAndShowsUnderReceived() {

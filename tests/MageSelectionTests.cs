@@ -17,18 +17,18 @@ namespace MagicTemple.Tests {
 			foreach (var m in mages) data.playerMageData.Add(new MageCustomData(m.id) { currentLevel = m.level, isUnlocked = m.unlocked });
 			pdm.savePlayerData();
 			MageManager.Instance.checkSelectedMageNotEmpty();
-			UnityEngine.Engine.LoadScene("mage_selection");
+			Engine.LoadScene("mage_selection");
 			Run("wait 0.1");
 			return data;
 		}
 
 		static PlayerData Saved => DataManager.Load<PlayerData>("playerData");
 		static MageCustomData SavedMage(int id) => Saved.playerMageData.Find(m => m.mageId == id);
-		static GameObject Find(string path) => UnityEngine.Engine.Find(path);
+		static GameObject Find(string path) => Engine.Find(path);
 		static string Text(string path) => Find(path).GetComponent<UILabel>().text;
 		static string Row(int id) => "MageMenuItem_" + id + "/";
 		static bool Ticked(int id) => Find(Row(id) + "Revealed/Tick") != null;
-		bool AskedFor(string scene) => Output.Contains("scene: " + scene) || Output.Contains("scene not built: " + scene);
+		bool AskedFor(string scene) => Output.Contains("scene: " + scene);
 
 		[Fact]
 		public void ListsEveryMageOfTheLibraryRevealedOrWithWhatRevealsItAndTicksTheSelectedOne() {

@@ -26,7 +26,6 @@ namespace MagicTemple.Tests {
 			}
 		}
 
-		// Until the splash scene is built, the engine logs that it is not.
-		bool AskedForSplash() => Output.Contains("scene: splash") || Output.Contains("scene not built: splash");
+		bool AskedForSplash() => Output.Contains("scene: splash");
 	}
 }

@@ -61,7 +61,7 @@ namespace MagicTemple.Tests {
 			return new TimeSpan(n[0], n[1], n[2], n[3]);
 		}
 
-		bool AskedFor(string scene) => Output.Contains("scene: " + scene) || Output.Contains("scene not built: " + scene);
+		bool AskedFor(string scene) => Output.Contains("scene: " + scene);
 
 		[Fact]
 		public void WeeklyTournamentCountsDownFromTheServerClockAndANewWeekResetsTheWeeksBest() {

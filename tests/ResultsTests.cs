@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 
 namespace MagicTemple.Tests {
-	// Scenes results and positionswap (issue 11) and sending a challenge from results (issue 17, job 4).
+	// Scenes results and positionswap, and sending a challenge from results.
 	public class ResultsTests : GameTest {
 		const string LocalGoogleId = "104518932716540298113";	// the local player of host/players.json
 
@@ -58,7 +58,7 @@ namespace MagicTemple.Tests {
 		static string Label(string path) => Engine.Find(path).GetComponent<UILabel>().text;
 		static string Sprite(string path) => Engine.Find(path).GetComponent<UISprite>().spriteName;
 		static PlayerData Saved() => DataManager.Load<PlayerData>("playerData");
-		bool AskedFor(string scene) => Output.Contains("scene: " + scene) || Output.Contains("scene not built: " + scene);
+		bool AskedFor(string scene) => Output.Contains("scene: " + scene);
 
 		[Fact]
 		public void ShowsTheRoundAndCreditsItsCoinsToTheWallet() {
@@ -166,7 +166,7 @@ namespace MagicTemple.Tests {
 		[Fact]
 		public void AfterOvertakingFriendsTheFriendsBoardInRankingsShowsTheNewScore() {
 			PlayerDataManager pdm = Player();
-			pdm.playerData.lastTournamentRewardInfoModalDateTime = System.DateTime.Now;	// the weekly info popup already seen
+			pdm.playerData.lastTournamentRewardInfoModalDateTime = DateTime.Now;	// the weekly info popup already seen
 			SignedInWithFriends(pdm);
 			EndRound(pdm, Round(20000));	// +9%: 21800 passes Maria's 18450
 			Run("wait 0.2", "click Continue", "wait 0.6", "click Done", "wait 1", "back", "wait 1");

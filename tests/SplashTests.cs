@@ -42,8 +42,7 @@ namespace MagicTemple.Tests {
 
 		protected static PlayerData Saved() => DataManager.Load<PlayerData>("playerData");
 
-		// Until the scene is built, the engine logs that it is not.
-		protected bool Asked(string scene) => Output.Contains("scene: " + scene) || Output.Contains("scene not built: " + scene);
+		protected bool Asked(string scene) => Output.Contains("scene: " + scene);
 	}
 
 	public class SplashTests : MenuTest {

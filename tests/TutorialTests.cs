@@ -49,7 +49,7 @@ namespace MagicTemple.Tests {
 			Assert.Null(Engine.Find("Tutorial"));
 			Assert.StartsWith("57:", Text("Timer"));
 			Run("wait 63");
-			Assert.True(Output.Contains("scene: results") || Output.Contains("scene not built: results"));
+			Assert.True(Output.Contains("scene: results"));
 			Assert.True(Pdm.tempGameStats.score >= 700);
 		}
 

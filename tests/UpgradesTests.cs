@@ -34,7 +34,7 @@ namespace MagicTemple.Tests {
 
 		static string Text(string path) => Engine.Find(path).GetComponent<UILabel>().text;
 		static PlayerData Saved() => DataManager.Load<PlayerData>("playerData");
-		bool AskedFor(string scene) => Output.Contains("scene: " + scene) || Output.Contains("scene not built: " + scene);
+		bool AskedFor(string scene) => Output.Contains("scene: " + scene);
 
 		[Fact]
 		public void ShowsEachBoosterWithItsPriceAndLockAndTheSelectedMage() {
