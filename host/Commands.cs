@@ -58,7 +58,7 @@ namespace Host {
 			return true;
 		}
 
-		// The screen: the loaded scene, then each active label's text and sprite's name with its object path, where each scroll view stands, and the music that plays.
+		// The screen: the loaded scene, then each active label's text, sprite's name and tk2d sprite with its object path, where each scroll view stands, and the music that plays.
 		public static string Show() {
 			StringBuilder screen = new StringBuilder();
 			screen.Append("scene: ").Append(Application.loadedLevelName).Append('\n');

@@ -9,7 +9,7 @@ namespace Host {
 		// One product a page: the arrows move the scroll view by this much.
 		public const float PageWidth = 300f;
 
-		// Registers the scene and its prefabs.
+		// Registers the scene.
 		public static void Register() {
 			Engine.RegisterScene("cashshop", Build);
 		}

@@ -5,7 +5,7 @@ namespace Host {
 	// received ones (Accept leads to "upgrades_challenge", Decline drops it) or the sent ones (Claim pays a finished
 	// one), with the tabs that switch between them (ButtonFilterChallenges), the info button (ButtonChallengeInfo),
 	// the challenges-won counter, the tournament timer, the wallet and the Modal anchor. Rows are the prefab
-	// Prefabs/Classic/ChallengeEntryNode (Prefabs/ChallengeEntryNode.cs). The back key (GameHelper) leads to "rankings".
+	// Prefabs/Classic/ChallengeEntryNode (Prefabs/ChallengePrefabs.cs). The back key (GameHelper) leads to "rankings".
 	static class ChallengesScene {
 		// Registers the scene and its prefabs.
 		public static void Register() {

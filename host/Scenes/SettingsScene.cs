@@ -5,7 +5,7 @@ namespace Host {
 	// the restore-purchases row it shows only when billing has purchase history; the Modal anchor.
 	// credits: the app's version label (LabelAppVersion); the back key returns to settings.
 	static class SettingsScene {
-		// Registers the scene and its prefabs.
+		// Registers the scenes.
 		public static void Register() {
 			Engine.RegisterScene("settings", Build);
 			Engine.RegisterScene("credits", BuildCredits);

@@ -4,7 +4,7 @@ namespace Host {
 	// splash: SplashManager starts the plugins and shows "Start" (Google sign-in, then rankings, or gameloader for a
 	// new player) once Leanplum has started; "PlayAsGuest" goes to rankings; the Modal anchor for the Exit dialog.
 	static class SplashScene {
-		// Registers the scene and its prefabs.
+		// Registers the scene.
 		public static void Register() {
 			Engine.RegisterScene("splash", Build);
 		}
