@@ -45,7 +45,7 @@ namespace MagicTemple.Tests {
 			Open(data => { });
 			Assert.Equal("0/62", Text("Tracker/Count"));
 			Run("back", "wait 1");
-			Assert.True(Output.Contains("scene: upgrades"));
+			Assert.Contains("scene: upgrades", Output);
 		}
 	}
 }

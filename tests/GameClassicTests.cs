@@ -134,7 +134,7 @@ namespace MagicTemple.Tests {
 			Assert.NotNull(Engine.Find("Grid/EndGameExplosion"));
 			Assert.DoesNotContain("results", Output);
 			Run("wait 6");
-			Assert.True(Output.Contains("scene: results"));
+			Assert.Contains("scene: results", Output);
 			Assert.Equal(6 * 2000, Pdm.tempGameStats.score);
 			Assert.Equal(GameState.Ended, Pdm.tempGameStats.gameState);
 		}
@@ -187,7 +187,7 @@ namespace MagicTemple.Tests {
 			Run("click Button1", "wait 0.6");
 			Assert.DoesNotContain("rankings", Output);
 			Run("click Quit", "click Button2", "wait 0.6");
-			Assert.True(Output.Contains("scene: rankings"));
+			Assert.Contains("scene: rankings", Output);
 			Assert.Equal(1f, Time.timeScale);
 		}
 

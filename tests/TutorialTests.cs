@@ -49,7 +49,7 @@ namespace MagicTemple.Tests {
 			Assert.Null(Engine.Find("Tutorial"));
 			Assert.StartsWith("57:", Text("Timer"));
 			Run("wait 63");
-			Assert.True(Output.Contains("scene: results"));
+			Assert.Contains("scene: results", Output);
 			Assert.True(Pdm.tempGameStats.score >= 700);
 		}
 
