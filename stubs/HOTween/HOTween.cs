@@ -76,7 +76,6 @@ namespace Holoville.HOTween
 		{
 			public string name;
 			public object value;
-			public bool isRelative;
 		}
 
 		internal readonly List<PropSpec> props = new List<PropSpec>();
@@ -88,11 +87,9 @@ namespace Holoville.HOTween
 		TweenDelegate.TweenCallbackWParms onCompleteWParms;
 		object[] onCompleteParms;
 
-		public TweenParms Prop(string p_propName, object p_endVal) { return Prop(p_propName, p_endVal, false); }
-
-		public TweenParms Prop(string p_propName, object p_endVal, bool p_isRelative)
+		public TweenParms Prop(string p_propName, object p_endVal)
 		{
-			props.Add(new PropSpec { name = p_propName, value = p_endVal, isRelative = p_isRelative });
+			props.Add(new PropSpec { name = p_propName, value = p_endVal });
 			return this;
 		}
 

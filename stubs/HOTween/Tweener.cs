@@ -16,7 +16,6 @@ namespace Holoville.HOTween
 			public FieldInfo field;
 			public Type type;
 			public object endValue;
-			public bool isRelative;
 			public object from;
 			public object to;
 		}
@@ -45,7 +44,6 @@ namespace Holoville.HOTween
 					continue;
 				}
 				prop.endValue = spec.value;
-				prop.isRelative = spec.isRelative;
 				props.Add(prop);
 			}
 		}
@@ -74,8 +72,7 @@ namespace Holoville.HOTween
 			foreach (PropTween p in props)
 			{
 				p.from = p.property != null ? p.property.GetValue(target, null) : p.field.GetValue(target);
-				object end = Convert(p.endValue, p.type);
-				p.to = p.isRelative ? Add(p.from, end) : end;
+				p.to = Convert(p.endValue, p.type);
 			}
 		}
 
@@ -95,14 +92,6 @@ namespace Holoville.HOTween
 			if (type == typeof(float)) return System.Convert.ToSingle(value);
 			if (type == typeof(int)) return System.Convert.ToInt32(value);
 			return value;
-		}
-
-		static object Add(object a, object b)
-		{
-			if (a is float) return (float)a + (float)b;
-			if (a is int) return (int)a + (int)b;
-			if (a is Vector3) return (Vector3)a + (Vector3)b;
-			return (Color)a + (Color)b;
 		}
 
 		// Not clamped: eases may overshoot.

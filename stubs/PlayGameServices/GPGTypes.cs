@@ -3,8 +3,7 @@ using System;
 
 public enum GPGLeaderboardTimeScope {
 	ThisWeek = 2,
-	AllTime = 3,
-	ALL_TIME = AllTime
+	ALL_TIME = 3
 }
 
 public class GPGPlayerInfo {

@@ -33,7 +33,6 @@ namespace UnityEngine
 		public Quaternion rotation
 		{
 			get { return parentT == null ? localRotation : parentT.rotation * localRotation; }
-			set { localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
 		}
 
 		public Vector3 lossyScale
@@ -45,24 +44,14 @@ namespace UnityEngine
 		public Transform parent
 		{
 			get { return parentT; }
-			set { SetParent(value, false); }
-		}
-
-		public void SetParent(Transform parent, bool worldPositionStays)
-		{
-			Vector3 worldPosition = position, worldScale = lossyScale;
-			Quaternion worldRotation = rotation;
-			bool wasActive = go.activeInHierarchy;
-			if ((object)parentT != null) parentT.children.Remove(this);
-			parentT = parent;
-			if ((object)parentT != null) parentT.children.Add(this);
-			if (worldPositionStays)
+			set
 			{
-				position = worldPosition;
-				rotation = worldRotation;
-				localScale = parentT == null ? worldScale : Divide(worldScale, parentT.lossyScale);
+				bool wasActive = go.activeInHierarchy;
+				if ((object)parentT != null) parentT.children.Remove(this);
+				parentT = value;
+				if ((object)parentT != null) parentT.children.Add(this);
+				if (go.activeInHierarchy != wasActive) Engine.ActiveChanged(go, !wasActive);
 			}
-			if (go.activeInHierarchy != wasActive) Engine.ActiveChanged(go, !wasActive);
 		}
 
 		public int childCount { get { return children.Count; } }
